@@ -1,0 +1,22 @@
+using UnityEngine;
+using FENRIREL.JB.Utils.Helper;
+using FENRIREL.JB.Utils.Common;
+
+/// <summary>
+/// Carries no logic; both Unity callbacks are empty.
+/// </summary>
+public class CameraManager : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
