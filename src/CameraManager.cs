@@ -1,6 +1,5 @@
 using UnityEngine;
 using FENRIREL.JB.Utils.Helper;
-using FENRIREL.JB.Utils.Common;
 
 /// <summary>
 /// Carries no logic; both Unity callbacks are empty.

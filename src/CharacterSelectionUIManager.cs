@@ -2,9 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using UnityEngine.SceneManagement;
-using ArabicSupport;
 using FENRIREL.JB.Managers;
 using FENRIREL.JB.Utils;
+using Enums = FENRIREL.JB.Utils.Enums;
 
 /// <summary>
 /// This class is used to handle the character selection UI

@@ -54,6 +54,9 @@ public class InGameUiManager : MonoBehaviour {
     private GameObject bugInfoPanel;
 
     [SerializeField]
+    private TutorialUi tutorialUi;
+
+    [SerializeField]
     private GameObject coinIcon;
 
     [SerializeField]
@@ -110,6 +113,7 @@ public class InGameUiManager : MonoBehaviour {
         JBEvent.BugCollected += OnBugColected;
 
         JBEvent.AchievementCountUpdated += OnAchievementCountUpdated;
+        JBEvent.MissionUpdated += OnMissionUpdate;
     }
 
 
@@ -130,6 +134,7 @@ public class InGameUiManager : MonoBehaviour {
         JBEvent.SuperPowerReady -= OnSuperPowerReady;
         JBEvent.AchievementCountUpdated -= OnAchievementCountUpdated;
         JBEvent.BugCollected -= OnBugColected;
+        JBEvent.MissionUpdated -= OnMissionUpdate;
     }
     #endregion
 
@@ -517,7 +522,7 @@ public class InGameUiManager : MonoBehaviour {
     public void OnTutorialButtonClicked()
     {
         Singleton<AdManager>.Instance.ShowInterstitial();
-        Singleton<TutorialUiManager>.Instance.ShowTutorial();
+        tutorialUi.ShowTutorial();
     }
  
     #endregion

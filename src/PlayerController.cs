@@ -9,7 +9,6 @@ using FENRIREL.JB.Utils.Helper;
 using FENRIREL.JB.Events;
 using FENRIREL.JB.Managers;
 using UnityStandardAssets.Cameras;
-using GUIAnimator;
 using UnityEngine.SceneManagement;
 
 

@@ -80,7 +80,7 @@ namespace FENRIREL.JB.Events
 
     public class PlayerActionArgs : EventArgs
     {
-        public PlayerActionArgs(PlayerAction action, bool isActive)
+        public PlayerActionArgs(PlayerAction action, bool isActive = false)
         {
             Action = action;
             IsActive = isActive;

@@ -237,7 +237,7 @@ namespace FENRIREL.JB.Managers
         /// <param name="decreaseCount"></param>
         /// <param name="count"></param>
         /// <returns></returns>
-        public bool RemoveItemFromInventory(string key, JBInventoryItem item, bool addStats, bool decreaseCount, int count)
+        public bool RemoveItemFromInventory(string key, JBInventoryItem item, bool addStats = false, bool decreaseCount = true, int count = 1)
         {
             return playerState.RemoveItemFromInventory(key, item, addStats, decreaseCount, count);
         }
@@ -262,6 +262,14 @@ namespace FENRIREL.JB.Managers
         public void UpdatePlayerStat(JBAttributeType attributeType, float  value, bool isAdded, bool resetPrevious = false)
         {
             playerState.PlayerStats.UpdatePlayerStat(attributeType, value, isAdded, resetPrevious);
+        }
+
+        /// <summary>
+        /// Sets an attribute to the value, e.g. energy to its maximum on restart.
+        /// </summary>
+        public void UpdatePlayerStat(JBAttributeType attributeType, float value)
+        {
+            UpdatePlayerStat(attributeType, value, false, true);
         }
 
         /// <summary>

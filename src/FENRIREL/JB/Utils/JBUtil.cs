@@ -1,7 +1,5 @@
 using UnityEngine;
 using FENRIREL.JB.Models.Base;
-using FENRIREL.JB.Models;
-using FENRIREL.JB.Models.Events;
 using FENRIREL.JB.Utils.Helper;
 using Newtonsoft.Json;
 using UnityEngine.UI;
@@ -71,12 +69,12 @@ namespace FENRIREL.JB.Utils
         /// <summary>
         /// Joins with a dot: "gem" gives "com.example.animalgame.gem".
         /// </summary>
-        public static string GetProductID(string itemID)
+        public static string GetProductID(this string itemID)
         {
             return GetConcatString("com.example.animalgame", itemID, ".");
         }
 
-        public static string GetString(string prefix, string postfix, string delimeter = "_")
+        public static string GetString(this string prefix, string postfix, string delimeter = "_")
         {
             return GetConcatString(prefix, postfix, delimeter);
         }
@@ -111,7 +109,7 @@ namespace FENRIREL.JB.Utils
         /// Does nothing when no object is tagged "Canvas". Passing false keeps local layout values,
         /// and last sibling draws on top.
         /// </summary>
-        public static void AddToCanvas(GameObject objToAdd)
+        public static void AddToCanvas(this GameObject objToAdd)
         {
             GameObject canvas = GameObject.FindGameObjectWithTag("Canvas");
             if (canvas != null)

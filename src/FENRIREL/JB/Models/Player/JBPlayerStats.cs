@@ -21,7 +21,7 @@ namespace FENRIREL.JB.Models.Player
         [JsonIgnore]
         private Dictionary<JBAttributeType, float> playerAttributes;
 
-        public JBPlayerStats(int xp, int level, int energy, int health)
+        public JBPlayerStats(int xp, int level, float energy, float health)
         {
             this.XP = xp;
             this.Level = level;

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+namespace RenleRa.Json.Examples
+{
+    public enum JNObjectType
+    {
+        BaseClass,
+        SubClass
+    }
+
+    public class JNSimpleObjectModel
+    {
+        public int IntValue { get; set; }
+
+        public float FloatValue { get; set; }
+
+        public string StringValue { get; set; }
+
+        public List<int> IntList { get; set; }
+
+        public JNObjectType ObjectType { get; set; }
+    }
+}

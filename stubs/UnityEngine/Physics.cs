@@ -1,0 +1,181 @@
+// Stands in for Unity's physics, kept plain: overlap by object position, a Terrain layer ground for box casts,
+// rigidbodies moved by velocity with a floor at y = 0. Contacts are not simulated (the host sends them).
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum ForceMode
+    {
+        Force = 0,
+        Acceleration = 5,
+        Impulse = 1,
+        VelocityChange = 2
+    }
+
+    public static class Physics
+    {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+        const int TerrainLayer = 8;
+
+        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+
+        static IEnumerable<Collider> Colliders(int layerMask)
+        {
+            foreach (GameObject go in Runtime.Live())
+            {
+                if (go.activeInHierarchy && (layerMask & (1 << go.layer)) != 0)
+                {
+                    foreach (Collider c in go.GetComponents<Collider>())
+                    {
+                        if (c.enabled)
+                        {
+                            yield return c;
+                        }
+                    }
+                }
+            }
+        }
+
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers)
+        {
+            return Colliders(layerMask).Where(c => Vector3.Distance(c.transform.position, position) <= radius).ToArray();
+        }
+
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            return Colliders(layerMask)
+                .Where(c => Vector3.Distance(c.transform.position, origin) <= radius)
+                .Select(c => new RaycastHit(c, c.transform.position))
+                .ToArray();
+        }
+
+        // True if a collider on the masked layers lies below the box within the distance: Terrain-layer objects count
+        // as flat planes at their height, others by position within the box's horizontal extent.
+        public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 direction, Quaternion orientation, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            foreach (Collider c in Colliders(layerMask))
+            {
+                Vector3 p = c.transform.position;
+                float below = center.y - p.y;
+                if (below < 0f || below > maxDistance + halfExtents.y)
+                {
+                    continue;
+                }
+                if (c.gameObject.layer == TerrainLayer || (Mathf.Abs(p.x - center.x) <= halfExtents.x && Mathf.Abs(p.z - center.z) <= halfExtents.z))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        Collider colliderField;
+        Vector3 pointField;
+        internal RaycastHit(Collider collider, Vector3 point)
+        {
+            colliderField = collider;
+            pointField = point;
+        }
+
+        public Collider collider { get { return colliderField; } }
+        public Vector3 point { get { return pointField; } }
+        public Transform transform { get { return colliderField == null ? null : colliderField.transform; } }
+    }
+
+    public class Collision
+    {
+        // Built by the host when it reports a contact with another object.
+        public Collision(GameObject other)
+        {
+            gameObject = other;
+        }
+
+        public GameObject gameObject { get; }
+        public Transform transform { get { return gameObject.transform; } }
+        public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity { get; set; }
+        public float mass { get; set; } = 1f;
+        public bool useGravity { get; set; } = true;
+        public bool isKinematic { get; set; }
+        public bool freezeRotation { get; set; }
+
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        {
+            if (isKinematic)
+            {
+                return;
+            }
+            float dt = Time.fixedDeltaTime;
+            switch (mode)
+            {
+                case ForceMode.Force: velocity += force / mass * dt; break;
+                case ForceMode.Acceleration: velocity += force * dt; break;
+                case ForceMode.Impulse: velocity += force / mass; break;
+                default: velocity += force; break;
+            }
+        }
+
+        // Pushes away from the centre (lowered by upwardsModifier); with a radius the push fades to zero at its edge.
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
+        {
+            Vector3 from = explosionPosition - new Vector3(0f, upwardsModifier, 0f);
+            Vector3 d = transform.position - from;
+            float distance = d.magnitude;
+            if (explosionRadius > 0f && distance > explosionRadius)
+            {
+                return;
+            }
+            float scale = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
+            Vector3 dir = distance > 1e-5f ? d / distance : Vector3.up;
+            AddForce(dir * explosionForce * scale, mode);
+        }
+
+        internal void Step(float dt)
+        {
+            if (isKinematic)
+            {
+                return;
+            }
+            if (useGravity)
+            {
+                velocity += Physics.gravity * dt;
+            }
+            Vector3 p = transform.position + velocity * dt;
+            if (p.y < 0f)
+            {
+                p.y = 0f;
+                if (velocity.y < 0f)
+                {
+                    velocity = new Vector3(velocity.x, 0f, velocity.z);
+                }
+            }
+            transform.position = p;
+        }
+    }
+}

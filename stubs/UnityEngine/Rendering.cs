@@ -1,0 +1,125 @@
+// Stands in for Unity's rendering side: textures, sprites, renderers, camera and particle systems (state only, nothing drawn).
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public sealed class Sprite : Object
+    {
+        public Texture2D texture { get; internal set; }
+    }
+
+    public sealed class Shader : Object
+    {
+        public static Shader Find(string name)
+        {
+            return new Shader { name = name };
+        }
+    }
+
+    public class Material : Object
+    {
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+            name = shader == null ? "" : shader.name;
+        }
+
+        public Shader shader { get; set; }
+        public Vector2 mainTextureOffset { get; set; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled { get; set; } = true;
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public sealed class Camera : Behaviour
+    {
+    }
+
+    // Plays for `duration` seconds of scaled time after Play (or after being enabled, with playOnAwake).
+    public sealed class ParticleSystem : Component
+    {
+        float startedAt = float.NegativeInfinity;
+        bool playing;
+
+        public float duration { get; set; } = 1f;
+        public bool playOnAwake { get; set; } = true;
+        public bool enableEmission { get; set; } = true;
+
+        public bool isPlaying
+        {
+            get { return playing && Time.time - startedAt < duration; }
+        }
+
+        public bool IsAlive(bool withChildren)
+        {
+            if (isPlaying)
+            {
+                return true;
+            }
+            if (withChildren)
+            {
+                foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>(true))
+                {
+                    if (child != this && child.isPlaying)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        public void Play(bool withChildren)
+        {
+            playing = true;
+            startedAt = Time.time;
+            if (withChildren)
+            {
+                foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>(true))
+                {
+                    if (child != this)
+                    {
+                        child.Play(false);
+                    }
+                }
+            }
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
+
+        void OnEnable()
+        {
+            if (playOnAwake)
+            {
+                Play(false);
+            }
+        }
+
+        void OnDisable()
+        {
+            playing = false;
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The start as `dotnet run --project example` runs it: typed commands on standard input, what it prints on standard output.
+public class HostTests : IDisposable
+{
+    private readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        File.Delete(prefs);
+    }
+
+    private string Session(string commands)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            Host.Start(null, prefs);
+            Program.Run(new StringReader(commands));
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    [Fact]
+    public void TypedCommandsPrintAndTheGameIsKeptAfterRestart()
+    {
+        string first = Session("click MainMenu SetActive false\nclick CharacterSelection SetActive true\nshow CharacterSelection\n"
+            + "click CharacterSelection OnPreviousCharacterClicked\nclick CharacterSelection OnUnlockButtonClicked\nshow Popup\nclick Popup OnMidOptionClicked\n"
+            + "click CharacterSelection OnNextCharacterClicked\nclick CharacterSelection OnPlayButtonClicked\nclick StageSelection OnPlayButtonClicked\nwait 4\n"
+            + "click HUD OnSkipMissionClicked\nshow HUD\nnonsense\n");
+        Assert.Contains("CharacterSelection/coinsText: 100", first);
+        Assert.Contains("characterName: ", first);
+        Assert.Contains("commands: click", first);
+        string coins = first.Substring(first.LastIndexOf("HUD/coinsText: ")).Split('\n')[0];
+        Assert.NotEqual("HUD/coinsText: 100", coins);
+
+        string second = Session("click MainMenu OnPlayButtonClicked\nwait 4\nshow HUD\nquit\nshow\n");
+        Assert.Contains(coins, second);
+        Assert.DoesNotContain("scene ", second);
+    }
+}

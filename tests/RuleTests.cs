@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using FENRIREL.JB.Managers;
+using FENRIREL.JB.Models.Common;
+using FENRIREL.JB.Models.Game;
+using FENRIREL.JB.Models.Misc;
+using FENRIREL.JB.Models.Player;
+using FENRIREL.JB.Models.Wallet;
+using FENRIREL.JB.Utils.Enums;
+using FENRIREL.JB.Utils.Helper;
+using UnityEngine;
+using Xunit;
+
+public class RuleTests : IDisposable
+{
+    private readonly string prefsFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+
+    public RuleTests()
+    {
+        Engine.Reset();
+        Engine.PrefsPath = prefsFile;
+    }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        File.Delete(prefsFile);
+    }
+
+    private static JBInventoryItem Item(string id, JBItemType type, int count)
+    {
+        return new JBInventoryItem(id, id, new List<JBAttribute>(), id, type, count);
+    }
+
+    private static JBDataHelper DataHelper()
+    {
+        JBDataHelper helper = new GameObject("Data").AddComponent<JBDataHelper>();
+        typeof(JBDataHelper).GetField("usePlayerPrefs", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(helper, true);
+        return helper;
+    }
+
+    // Loads the built-in player state: level 1, 100 coins, 100 gems, no XP.
+    private static JBPlayerManager PlayerManager()
+    {
+        DataHelper();
+        JBPlayerManager manager = JBPlayerManager.Instance;
+        Engine.Frame();
+        return manager;
+    }
+
+    [Fact]
+    public void StatsAddUpToMaxConsumeDownToZeroAndReset()
+    {
+        JBPlayerStats stats = new JBPlayerStats(0, 1, 90, 0);
+        stats.CalculateJBStats(new List<JBAttribute> { new JBAttribute(JBAttributeType.MAX_ENERGY, 100), new JBAttribute(JBAttributeType.ENERGY, 90) });
+
+        stats.UpdatePlayerStat(JBAttributeType.ENERGY, 25, true, false);
+        Assert.Equal(100, stats.GetPlayerStat(JBAttributeType.ENERGY));
+        stats.UpdatePlayerStat(JBAttributeType.ENERGY, 130, false, false);
+        Assert.Equal(0, stats.GetPlayerStat(JBAttributeType.ENERGY));
+        stats.UpdatePlayerStat(JBAttributeType.ENERGY, 42.5f, false, true);
+        Assert.Equal(42.5f, stats.GetPlayerStat(JBAttributeType.ENERGY));
+    }
+
+    [Fact]
+    public void InventoryStacksAndRemovesPartlyOrWhole()
+    {
+        JBPlayerInventory inventory = new JBPlayerInventory(null, null);
+        inventory.AddItemToInventory("herb", Item("herb", JBItemType.HERB, 2));
+        inventory.AddItemToInventory("herb", Item("herb", JBItemType.HERB, 3));
+        Assert.Single(inventory.InventoryItems);
+        Assert.Equal(5, inventory.InventoryItems["herb"].ItemCount);
+
+        Assert.False(inventory.RemoveItemFromInventory("herb", true, 6));
+        Assert.True(inventory.RemoveItemFromInventory("herb", true, 2));
+        Assert.Equal(3, inventory.InventoryItems["herb"].ItemCount);
+        Assert.True(inventory.RemoveItemFromInventory("herb", true, 3));
+        Assert.False(inventory.InventoryItems.ContainsKey("herb"));
+
+        inventory.AddItemToInventory("meat", Item("meat", JBItemType.MEAT, 4));
+        Assert.True(inventory.RemoveItemFromInventory("meat", false, 1));
+        Assert.Empty(inventory.InventoryItems);
+    }
+
+    [Fact]
+    public void MissionCompletesAtItsTarget()
+    {
+        JBMission mission = new JBMission("m", "M", "d", 3, 0, 10, 1, 5, 10);
+        Assert.False(mission.UpdateProgress(2));
+        Assert.True(mission.UpdateProgress(4));
+        Assert.Equal(3, mission.CurrentProgress);
+        Assert.False(mission.SetProgress(-1));
+        Assert.Equal(0, mission.CurrentProgress);
+    }
+
+    [Fact]
+    public void AchievementCompletesThenIgnoresProgress()
+    {
+        JBAchievement achievement = new JBAchievement("a", "A", "d", 10, 10, 0, JBAchievementState.LOCKED, "key");
+        Assert.Equal(JBAchievementState.INPROGRESS, achievement.UpdateProgress(8));
+        Assert.Equal(JBAchievementState.COMPLETED, achievement.UpdateProgress(5));
+        Assert.Equal(JBAchievementState.COMPLETED, achievement.SetProgress(0));
+        Assert.Equal(10, achievement.CurrentProgress);
+
+        achievement.UpdateState(JBAchievementState.CLAIMED);
+        Assert.Equal(JBAchievementState.CLAIMED, achievement.UpdateProgress(1));
+    }
+
+    [Fact]
+    public void XPRaisesOneLevelAndKeepsTheLeftover()
+    {
+        JBPlayerManager manager = PlayerManager();
+        float maxXP = manager.GetPlayerStat(JBAttributeType.MAX_XP);
+
+        manager.UpdateXP(maxXP - 10);
+        Assert.Equal(1, manager.GetPlayerLevel());
+        manager.UpdateXP(maxXP * 2);
+        Assert.Equal(2, manager.GetPlayerLevel());
+        Assert.Equal(maxXP * 2 - 10, manager.GetPlayerStat(JBAttributeType.XP));
+    }
+
+    [Fact]
+    public void StorePaysCoinPacksInGemsAndOtherItemsInCoins()
+    {
+        JBPlayerManager manager = PlayerManager();
+        List<bool> results = new List<bool>();
+        Action<string, bool, UnityEngine.Purchasing.ProductType> result = (id, bought, type) => results.Add(bought);
+
+        JBStoreManager.Instance.BuyItem("coinsb1", 30, JBItemType.COIN, result);
+        JBStoreManager.Instance.BuyItem("herb", 40, JBItemType.HERB, result);
+        Assert.Equal(70, manager.GetPlayerStat(JBAttributeType.GEM));
+        Assert.Equal(60, manager.GetPlayerStat(JBAttributeType.COIN));
+
+        JBStoreManager.Instance.BuyItem("meat", 61, JBItemType.MEAT, result);
+        JBStoreManager.Instance.BuyItem("coinsb3", 71, JBItemType.COIN, result);
+        Assert.Equal(70, manager.GetPlayerStat(JBAttributeType.GEM));
+        Assert.Equal(60, manager.GetPlayerStat(JBAttributeType.COIN));
+        Assert.Equal(new[] { true, true, false, false }, results);
+    }
+
+    [Fact]
+    public void SavedPlayerStateReloadsWithFractionalEnergy()
+    {
+        Dictionary<string, JBInventoryItem> items = new Dictionary<string, JBInventoryItem> { { "meat", Item("meat", JBItemType.MEAT, 2) } };
+        DataHelper().SaveState(new JBPlayerState(new JBWallet(5, 6), new JBPlayerInventory(items, null), new JBPlayerStats(10, 2, 57.3f, 80.5f)));
+        Engine.Reset();
+        Engine.PrefsPath = prefsFile;
+
+        JBPlayerState state = DataHelper().PlayerJsonToData();
+        Assert.Equal(57.3f, state.PlayerStats.Energy);
+        Assert.Equal(80.5f, state.PlayerStats.Health);
+        Assert.Equal(2, state.PlayerStats.Level);
+        Assert.Equal(6, state.Wallet.Gems);
+        Assert.Equal(2, state.Inventory.InventoryItems["meat"].ItemCount);
+    }
+}
