@@ -20,6 +20,8 @@ public static class Host
     {
         Engine.Reset();
         contacts.Clear();
+        ETCInput.SetAxis("Horizontal", 0);
+        ETCInput.SetAxis("Vertical", 0);
         Engine.ResourcesPath = resourcesPath ?? FindResources();
         Engine.PrefsPath = prefsPath ?? Path.Combine(Engine.ResourcesPath, "..", "..", "example", "playerprefs.json");
         Scenes.Register();
@@ -172,7 +174,9 @@ public static class Host
                     if (m != null)
                     {
                         ParameterInfo[] ps = m.GetParameters();
-                        m.Invoke(target, ps.Length == 0 ? null : new[] { Convert(arg, ps[0].ParameterType) });
+                        object result = m.Invoke(target, ps.Length == 0 ? null : new[] { Convert(arg, ps[0].ParameterType) });
+                        if (result != null)
+                            Console.WriteLine(result);
                         return;
                     }
                 }
@@ -290,13 +294,22 @@ public static class Host
             Console.WriteLine(one.name + (Active(one) ? " active" : " inactive") + string.Format(CultureInfo.InvariantCulture,
                 " at ({0:0.##}, {1:0.##}, {2:0.##}) turned ({3:0.#}, {4:0.#}, {5:0.#})", p.x, p.y, p.z, r.x, r.y, r.z));
             objects = Tree(one).Where(Active);
+            if (one.GetComponent<Animator>() != null)
+            {
+                // The stand-in's parameter table (Unity shows it in the Animator window).
+                var parameters = (IDictionary<string, object>)typeof(Animator).GetField("parameters", All).GetValue(one.GetComponent<Animator>());
+                Console.WriteLine("animator: " + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)));
+            }
+            string children = string.Join(", ", Tree(one).Where(o => o.transform.parent == one.transform && Active(o)).Select(o => o.name));
+            if (children.Length > 0)
+                Console.WriteLine("showing: " + children);
         }
         foreach (GameObject o in objects)
         {
             string path = (o.transform.parent != null ? o.transform.parent.name + "/" : string.Empty) + o.name;
             Text text = o.GetComponent<Text>();
             if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
-                Console.WriteLine(path + ": " + text.text);
+                Console.WriteLine(path + ": " + text.text + (text.color == Color.red ? " (red)" : string.Empty));
             Image image = o.GetComponent<Image>();
             if (image != null && o.name.EndsWith("Bar", StringComparison.OrdinalIgnoreCase))
                 Console.WriteLine(path + ": " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture));

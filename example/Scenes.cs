@@ -36,10 +36,11 @@ public static class Scenes
     {
         Current = "MainMenu";
         DataHelper();
-        Manager<SoundManager>();
-        Manager<GameManager>();
-        Manager<LanguageManager>();
-        Manager<DataProvider>();
+        // One sound manager for the whole session: its music would play on beside a new one's.
+        if (UnityEngine.Object.FindObjectOfType<SoundManager>() == null)
+        {
+            Manager<SoundManager>();
+        }
         Manager<JBPlayerManager>();
         Manager<JBPopupManager>();
         Manager<JBStoreManager>();

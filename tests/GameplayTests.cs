@@ -22,7 +22,8 @@ public class GameplayTests : IDisposable
         Console.SetOut(TextWriter.Null);
         Host.Start(null, prefs);
         Console.SetOut(console);
-        Do("click MainMenu OnPlayButtonClicked", "wait 4");
+        // The joystick is not part of the scene, so an axis left by an earlier test is cleared.
+        Do("axis Vertical 0", "axis Horizontal 0", "click MainMenu OnPlayButtonClicked", "wait 4");
     }
 
     public void Dispose()
@@ -137,6 +138,7 @@ public class GameplayTests : IDisposable
         stay.Invoke(mover.GetComponent<JBPlayerMovement>(), new object[] { null });
         Engine.Frame(0.02f);
         Assert.True(mover.GetComponent<Rigidbody>().velocity.y > 0);
+        Do("axis Vertical 0", "button Jump 0");
     }
 
     [Fact]
@@ -197,7 +199,6 @@ public class GameplayTests : IDisposable
         GameObject far = FarEnemy();
         float energy = Stat(JBAttributeType.ENERGY);
         Do("click Player Roar");
-        foreach (var e in UnityEngine.Object.FindObjectsOfType<EnemyController>()) File.AppendAllText("/tmp/gdbg.txt", "\nR " + e.name + " " + e.transform.position + " " + e.GetComponent<Rigidbody>().isKinematic + " p " + Obj("Player").transform.position + " " + Obj("Enemy").transform.position);
         Energy(energy - 10);
         Assert.True(Flag("Player", "IsRoaring"));
         Assert.True(Obj("Enemy").GetComponent<Rigidbody>().isKinematic);

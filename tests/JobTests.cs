@@ -5,7 +5,6 @@ using FENRIREL.JB.Managers;
 using FENRIREL.JB.Models.Common;
 using FENRIREL.JB.Models.Game;
 using FENRIREL.JB.UI;
-using FENRIREL.JB.Utils;
 using FENRIREL.JB.Utils.Enums;
 using RenleRa.Json.Examples;
 using UnityEngine;
@@ -90,7 +89,7 @@ public class JobTests : IDisposable
         Do("click MainMenu SetActive false", "click CharacterSelection SetActive true");
         Assert.Equal(Stat(JBAttributeType.COIN) + "", Text("coinsText"));
         Assert.Equal("1", Text("levelText"));
-        JBUtil.ChangeUserStatus(0);
+        Do("click Story FinishTutorial");
         Restart();
         Assert.Contains("Ads: banner shown", started);
     }
@@ -212,7 +211,6 @@ public class JobTests : IDisposable
     {
         Assert.Null(Obj("DailyBonus(Clone)"));
         PlayerPrefs.SetString("lastPlayedTime", DateTime.Now.AddHours(-30).ToBinary().ToString());
-        JBUtil.ChangeUserStatus(0);
         Restart();
         Assert.NotNull(Obj("DailyBonus(Clone)"));
         Assert.Contains("Ads: banner hidden", started);
@@ -308,7 +306,7 @@ public class JobTests : IDisposable
         float energy = Stat(JBAttributeType.ENERGY);
         Do("click itemCount UseItem");
         Assert.True(Stat(JBAttributeType.ENERGY) > energy);
-        Assert.Equal(int.Parse(count) - 1, JBPlayerManager.Instance.FetchInventoryItem(JBItemType.ENERGY)[0].ItemCount);
+        Assert.Equal((int.Parse(count) - 1) + "", row.GetComponentsInChildren<Text>().First(t => t.name == "itemCount").text);
         JBPlayerManager.Instance.UpdatePlayerStat(JBAttributeType.ENERGY, Stat(JBAttributeType.MAX_ENERGY));
         Do("click Inventory OnEnergyTabClicked", "click itemCount UseItem");
         Assert.NotNull(Popup());
@@ -319,7 +317,7 @@ public class JobTests : IDisposable
     {
         Play();
         JBAchievement achievement = JBAchievementManager.Instance.GetAchievements().First(a => a.AchievementKey == "ach_complete_coin");
-        JBPlayerManager.Instance.UpdateWalletCoins(1000, true);
+        JBPlayerManager.Instance.UpdateWalletCoins(5000, true);
         for (int i = 0; i < 30 && achievement.State != JBAchievementState.COMPLETED; i++)
         {
             Do("click HUD OnSkipMissionClicked");
@@ -361,6 +359,7 @@ public class JobTests : IDisposable
         Assert.True(Obj("bugInfoPanel").activeSelf);
         Do("click HUD OnBugInfoCloseButtonClicked", "click HUD OnHomeButtonClicked", "click Popup OnLeftOptionClicked", "wait 0.1");
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<MainMenuUiManager>());
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && a.loop));
     }
 
     [Fact]

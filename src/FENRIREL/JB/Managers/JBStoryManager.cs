@@ -107,6 +107,7 @@ namespace FENRIREL.JB.Managers
             animator.SetFloat("index", 0);
             this.fullStory.SetActive(false);
             this.blocker.SetActive(false);
+            JBUtil.ChangeUserStatus(0);
 
             // isFormatted is true, so this literal description is shown as-is without a
             // localisation lookup.

@@ -74,10 +74,11 @@ namespace FENRIREL.JB.UI
                 }
             }
 
-            // Only when this returns true does the row apply the stat gain; on false the count
-            // label is refreshed from the item instead.
+            // Only when this returns true does the row apply the stat gain and show the lowered
+            // count; on false the count label is refreshed from the item instead.
             if (JBPlayerManager.Instance.RemoveItemFromInventory(item.ID, item))
             {
+                itemCount.text = item.ItemCount+string.Empty;
                 if (item.ItemType == JBItemType.HERB)
                 {
                     // Gain tables are indexed by level minus one, so level 1 reads entry 0 and
