@@ -12,9 +12,8 @@ using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 // Jobs 10-14 and 22 and the fight rules, in the gameplay scene as the host builds it.
-public class GameplayTests : IDisposable
+public class GameplayTests : SceneTest
 {
-    private readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 
     public GameplayTests()
     {
@@ -24,27 +23,6 @@ public class GameplayTests : IDisposable
         Console.SetOut(console);
         // The joystick is not part of the scene, so an axis left by an earlier test is cleared.
         Do("axis Vertical 0", "axis Horizontal 0", "click MainMenu OnPlayButtonClicked", "wait 4");
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        File.Delete(prefs);
-    }
-
-    private static string Do(params string[] commands)
-    {
-        return string.Concat(commands.Select(Host.Execute));
-    }
-
-    private static GameObject Obj(string name)
-    {
-        return Engine.Find(name);
-    }
-
-    private static float Stat(JBAttributeType type)
-    {
-        return JBPlayerManager.Instance.GetPlayerStat(type);
     }
 
     // Each tap is followed by a frame, in which the idle player refills a little energy.
@@ -62,12 +40,6 @@ public class GameplayTests : IDisposable
     private static bool Flag(string name, string parameter)
     {
         return Obj(name).GetComponent<Animator>().GetBool(parameter);
-    }
-
-    private static string Popup()
-    {
-        JBPopupUI popup = UnityEngine.Object.FindObjectOfType<JBPopupUI>();
-        return popup == null ? string.Empty : string.Join("|", popup.GetComponentsInChildren<Text>().Select(t => t.text));
     }
 
     private static string Sfx()
@@ -240,7 +212,7 @@ public class GameplayTests : IDisposable
         Assert.Equal(Stat(JBAttributeType.MAX_HEALTH) - 3, Stat(JBAttributeType.HEALTH));
         Assert.Contains(new[] { "blood1", "blood2" }, b => Obj(b).GetComponent<Image>().color.a > 0);
         Assert.True(Flag("Player", "IsHurting"));
-        Assert.Equal(string.Empty, Popup());
+        Assert.Null(Popup());
 
         Do("click Player Hurt 500");
         Assert.Equal(0, Stat(JBAttributeType.HEALTH));

@@ -13,20 +13,13 @@ using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 // One test per job of JOBS.md (those not in GameplayTests), each run from the start through the host's commands.
-public class JobTests : IDisposable
+public class JobTests : SceneTest
 {
-    private readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
     private string started;
 
     public JobTests()
     {
         Start();
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        File.Delete(prefs);
     }
 
     private void Start()
@@ -45,37 +38,14 @@ public class JobTests : IDisposable
         Start();
     }
 
-    private static string Do(params string[] commands)
-    {
-        return string.Concat(commands.Select(Host.Execute));
-    }
-
     private static void Play()
     {
         Do("click MainMenu OnPlayButtonClicked", "wait 4");
     }
 
-    private static GameObject Obj(string name)
-    {
-        return Engine.Find(name);
-    }
-
     private static string Text(string name)
     {
         return Obj(name).GetComponent<Text>().text;
-    }
-
-    // The texts of the popup while it shows, else null.
-    private static string Popup()
-    {
-        JBPopupUI popup = UnityEngine.Object.FindObjectOfType<JBPopupUI>();
-        string texts = popup == null ? string.Empty : string.Join("|", popup.GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t != string.Empty));
-        return texts == string.Empty ? null : texts;
-    }
-
-    private static float Stat(JBAttributeType type)
-    {
-        return JBPlayerManager.Instance.GetPlayerStat(type);
     }
 
     [Fact]
