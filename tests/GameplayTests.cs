@@ -21,8 +21,7 @@ public class GameplayTests : SceneTest
         Console.SetOut(TextWriter.Null);
         Host.Start(null, prefs);
         Console.SetOut(console);
-        // The joystick is not part of the scene, so an axis left by an earlier test is cleared.
-        Do("axis Vertical 0", "axis Horizontal 0", "click MainMenu OnPlayButtonClicked", "wait 4");
+        Do("click MainMenu OnPlayButtonClicked", "wait 4");
     }
 
     // Each tap is followed by a frame, in which the idle player refills a little energy.
