@@ -4,16 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // The start as `dotnet run --project example` runs it: typed commands on standard input, what it prints on standard output.
-public class HostTests : IDisposable
+public class HostTests : SceneTest
 {
-    private readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        File.Delete(prefs);
-    }
-
     private string Session(string commands)
     {
         TextWriter console = Console.Out;

@@ -12,21 +12,13 @@ using UnityEngine;
 using Xunit;
 
 // The rules of the game's managers: achievements, language, level-up.
-public class ManagerTests : IDisposable
+public class ManagerTests : SceneTest
 {
-    private readonly string prefsFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-
     public ManagerTests()
     {
         Engine.Reset();
         Engine.ResourcesPath = FindResources();
-        Engine.PrefsPath = prefsFile;
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        File.Delete(prefsFile);
+        Engine.PrefsPath = prefs;
     }
 
     private static string FindResources()

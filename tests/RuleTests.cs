@@ -13,20 +13,12 @@ using FENRIREL.JB.Utils.Helper;
 using UnityEngine;
 using Xunit;
 
-public class RuleTests : IDisposable
+public class RuleTests : SceneTest
 {
-    private readonly string prefsFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-
     public RuleTests()
     {
         Engine.Reset();
-        Engine.PrefsPath = prefsFile;
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        File.Delete(prefsFile);
+        Engine.PrefsPath = prefs;
     }
 
     private static JBInventoryItem Item(string id, JBItemType type, int count)
@@ -146,7 +138,7 @@ public class RuleTests : IDisposable
         Dictionary<string, JBInventoryItem> items = new Dictionary<string, JBInventoryItem> { { "meat", Item("meat", JBItemType.MEAT, 2) } };
         DataHelper().SaveState(new JBPlayerState(new JBWallet(5, 6), new JBPlayerInventory(items, null), new JBPlayerStats(10, 2, 57.3f, 80.5f)));
         Engine.Reset();
-        Engine.PrefsPath = prefsFile;
+        Engine.PrefsPath = prefs;
 
         JBPlayerState state = DataHelper().PlayerJsonToData();
         Assert.Equal(57.3f, state.PlayerStats.Energy);

@@ -7,7 +7,7 @@ using FENRIREL.JB.Utils.Enums;
 using UnityEngine;
 using UnityEngine.UI;
 
-// What the scene tests share: a prefs file of their own, typed commands, and a look at the game's state.
+// What the tests share: a prefs file of their own (removed with the scene after each test), typed commands, and a look at the game's state.
 public abstract class SceneTest : IDisposable
 {
     protected readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
