@@ -29,7 +29,7 @@ public static class Host
         Engine.Frame();
     }
 
-    static string FindResources()
+    public static string FindResources()
     {
         foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
         {
@@ -92,6 +92,9 @@ public static class Host
             case "state":
                 State(Find(a[1]), a[2], a[3], a.Count > 4 ? Number(a[4]) : 0f);
                 break;
+            case "background":
+                Engine.Pause(a[1] == "1");
+                break;
             case "show":
                 Show(a.Count > 1 ? Find(a[1]) : null);
                 break;
@@ -99,7 +102,7 @@ public static class Host
                 Engine.Quit();
                 break;
             default:
-                Console.WriteLine("commands: click <object> <method> [arg] | axis <name> <value> | button <name> <0|1> | wait <seconds> | touch <object> <other> | state <object> <Behaviour> <enter|update|exit> [time] | show [object] | quit");
+                Console.WriteLine("commands: click <object> <method> [arg] | axis <name> <value> | button <name> <0|1> | wait <seconds> | touch <object> <other> | state <object> <Behaviour> <enter|update|exit> [time] | background <1|0> | show [object] | quit");
                 break;
         }
     }
@@ -242,16 +245,7 @@ public static class Host
     static void Send(GameObject go, GameObject other, string phase)
     {
         Collider collider = other.GetComponent<Collider>();
-        var collision = (Collision)RuntimeHelpers.GetUninitializedObject(typeof(Collision));
-        foreach (FieldInfo f in typeof(Collision).GetFields(All))
-        {
-            if (f.FieldType == typeof(Collider))
-                f.SetValue(collision, collider);
-            else if (f.FieldType == typeof(GameObject))
-                f.SetValue(collision, other);
-            else if (f.FieldType == typeof(Transform))
-                f.SetValue(collision, other.transform);
-        }
+        var collision = new Collision(other);
         foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
         {
             MethodInfo m = c.GetType().GetMethod("OnTrigger" + phase, All, null, new[] { typeof(Collider) }, null);

@@ -44,7 +44,6 @@ public static class Scenes
         Manager<JBPlayerManager>();
         Manager<JBPopupManager>();
         Manager<JBStoreManager>();
-        Manager<JBMissionManager>();
         Manager<JBAchievementManager>();
 
         GameObject canvas = Canvas();
@@ -159,16 +158,19 @@ public static class Scenes
         {
             animator.AddBehaviour((StateMachineBehaviour)Activator.CreateInstance(t));
         }
-        Set(player.GetComponent<PlayerController>(), "blood", blood, "energyRefillRate", 0.5f, "explosionRadius", 10f, "superPowerForce", 500f,
+        Set(player.GetComponent<PlayerController>(), "walkSpeed", 5f, "blood", blood, "energyRefillRate", 0.5f, "explosionRadius", 10f, "superPowerForce", 500f,
             "upwardModifier", 1f, "NUKE_POWER_ATTACK_FORCE", new Vector3(0, 10, 10));
 
         GameObject enemy = Make("Enemy", null, typeof(Rigidbody), typeof(BoxCollider), typeof(Animator), typeof(Enemy), typeof(EnemyController));
         enemy.tag = "Enemy";
+        Set(enemy.GetComponent<EnemyController>(), "damage", 10f);
         enemy.transform.position = new Vector3(8, 0, 8);
         foreach (Type t in new[] { typeof(EnemyAttackBehaviour), typeof(EnemyDeathBehaviour), typeof(EnemyHurtBehaviour), typeof(EnemyIdleBehaviour), typeof(EnemyIdleSubStateBehaviour) })
         {
             enemy.GetComponent<Animator>().AddBehaviour((StateMachineBehaviour)Activator.CreateInstance(t));
         }
+        // JBPlayerMovement on a body of its own, resting on the ground away from the player.
+        Make("Walker", null, typeof(Rigidbody), typeof(BoxCollider), typeof(JBPlayerMovement)).transform.position = new Vector3(-10, 0, -10);
         GameObject water = Make("Water", null, typeof(BoxCollider));
         water.tag = PlayerCollisionDetection.WATER_TAG;
         water.transform.position = new Vector3(-20, 0, 0);
@@ -185,7 +187,9 @@ public static class Scenes
 
         Make("BillBoard", null, typeof(BillBoard)).transform.position = new Vector3(15, 0, 5);
         Set(Make("AutoRotate", null, typeof(CFX_AutoRotate)).GetComponent<CFX_AutoRotate>(), "rotation", new Vector3(0, 90, 0));
-        Make("RotateCamera", null, typeof(CFX_Demo_RotateCamera));
+        GameObject rotateCamera = Make("RotateCamera", null, typeof(CFX_Demo_RotateCamera));
+        rotateCamera.transform.position = spawn.transform.position + new Vector3(0, 3, -10);
+        Set(rotateCamera.GetComponent<CFX_Demo_RotateCamera>(), "rotationCenter", spawn.transform);
         Make("Sparks", null, typeof(ParticleSystem), typeof(CFX_AutoDestructShuriken));
         Make("Smoke", null, typeof(ParticleSystem), typeof(CFX_ShurikenThreadFix));
         Make("Floater", null, typeof(ItweenMoveBy));
@@ -195,13 +199,13 @@ public static class Scenes
         Set(Hide(Make("CircularScroll", canvas, typeof(RawImage), typeof(ScrollRect), typeof(CircularScrollView))).GetComponent<CircularScrollView>(), "scrollSpeed", 0.1f);
         Make("ListBank", null, typeof(ListBank));
         Make("Analytics", null, typeof(UnityAnalyticsCustomTest));
-        Manager<JBMissionManager>();
         Finish();
     }
 
+    // The mission manager sits with the data helper, so the helper stays with it when it is kept across a scene load.
     static void DataHelper()
     {
-        JBDataHelper helper = Make("DataHelper", null, typeof(JBDataHelper)).GetComponent<JBDataHelper>();
+        JBDataHelper helper = Make("DataHelper", null, typeof(JBDataHelper), typeof(JBMissionManager)).GetComponent<JBDataHelper>();
         Set(helper, "usePlayerPrefs", true, "playerDataFile", Resources.Load<TextAsset>("Data/PlayerState"),
             "storeDataFile", Resources.Load<TextAsset>(JBConstants.STORE_DATA_FILE_PATH), "characterDataFile", Resources.Load<TextAsset>("Data/CharactersState"),
             "stageDataFile", Resources.Load<TextAsset>("Data/StagesState"), "achievementsDataFile", Resources.Load<TextAsset>(JBConstants.ACHIEVEMENTS_DATA_FILE_PATH),

@@ -8,9 +8,10 @@ public class DestructibleItem : MonoBehaviour
     // Set by the nuke while its explosion lasts.
     public static bool isExploding;
 
-    // A sleeping item is held still until a hit wakes it.
+    // Cleared by the first hit (or the nuke), which also makes the body non-kinematic and pushes
+    // it; nothing reads it.
     public bool isSleeping = true;
-    public float health = 30f;
+    private float health = 30f;
 
     private Rigidbody rBody;
 

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// One live instance per type, kept across scene loads. The newest instance wins: when a scene
-/// brings its own (with the scene's settings), the older one is destroyed at once, so it saves
-/// its state in OnDestroy before the new one loads it in Start. A type the new scene does not
+/// brings its own (with the scene's settings), the older one's object is destroyed at once, so it
+/// saves its state in OnDestroy before the new one loads it in Start. A type the new scene does not
 /// place keeps its surviving instance.
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
@@ -32,7 +32,7 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         if (instance != null && instance != this)
         {
-            DestroyImmediate(instance);
+            DestroyImmediate(instance.gameObject);
         }
 
         instance = this as T;

@@ -12,8 +12,8 @@ public class SoundManager : Singleton<SoundManager>
     public AudioClip buttonClickSfx;
     public AudioClip nukeAttackSfx;
 
-    public AudioSource musicSource;
-    public AudioSource sfxSource;
+    private AudioSource musicSource;
+    private AudioSource sfxSource;
 
     // Read by the pause menu's sliders.
     public float musicvolume = 1f;

@@ -8,7 +8,7 @@ public class JBIAPManager : Singleton<JBIAPManager>
     /// <summary>
     /// Only tests set this, to have purchases answer paid.
     /// </summary>
-    public bool AnswerPaid;
+    public static bool AnswerPaid;
 
     public void BuyItem(string productID, Action<string, bool, ProductType> callback)
     {

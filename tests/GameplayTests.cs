@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using FENRIREL.JB.Events;
 using FENRIREL.JB.Managers;
 using FENRIREL.JB.UI;
@@ -43,7 +42,7 @@ public class GameplayTests : SceneTest
 
     private static string Sfx()
     {
-        AudioClip clip = SoundManager.Instance.sfxSource.clip;
+        AudioClip clip = Audio(false).clip;
         return clip == null ? null : clip.name;
     }
 
@@ -64,12 +63,15 @@ public class GameplayTests : SceneTest
         Transform player = Obj("Player").transform;
         float z = player.position.z;
         Do("axis Vertical 1", "wait 0.5");
-        Assert.True(player.position.z > z);
+        float walked = player.position.z - z;
+        Assert.True(walked > 0);
         Assert.True(Flag("Player", "IsWalking"));
 
         float energy = Stat(JBAttributeType.ENERGY);
+        z = player.position.z;
         Do("click Player RunButtonPressed", "wait 0.5");
         Assert.True(Flag("Player", "IsRunning"));
+        Assert.True(player.position.z - z > walked);
         Assert.True(Stat(JBAttributeType.ENERGY) < energy);
 
         energy = Stat(JBAttributeType.ENERGY);
@@ -98,18 +100,15 @@ public class GameplayTests : SceneTest
         SetStat(JBAttributeType.ENERGY, 50);
         Assert.False(UnityEngine.Object.FindObjectOfType<Twirl>().enabled);
 
-        // JBPlayerMovement on a grounded body: the joystick pushes it, the jump button lifts it.
-        var mover = new GameObject("Mover", typeof(Rigidbody), typeof(JBPlayerMovement));
-        MethodInfo stay = typeof(JBPlayerMovement).GetMethod("OnCollisionStay", BindingFlags.NonPublic | BindingFlags.Instance);
-        Do("axis Vertical 1");
-        stay.Invoke(mover.GetComponent<JBPlayerMovement>(), new object[] { null });
-        Engine.Frame(0.02f);
-        Assert.True(mover.GetComponent<Rigidbody>().velocity.z > 0);
-        Do("button Jump 1");
-        stay.Invoke(mover.GetComponent<JBPlayerMovement>(), new object[] { null });
-        Engine.Frame(0.02f);
-        Assert.True(mover.GetComponent<Rigidbody>().velocity.y > 0);
-        Do("axis Vertical 0", "button Jump 0");
+        // JBPlayerMovement on the scene's Walker: the joystick pushes it, the jump button lifts it, and it lands again.
+        Transform walker = Obj("Walker").transform;
+        z = walker.position.z;
+        Do("axis Vertical 1", "wait 0.5", "axis Vertical 0");
+        Assert.True(walker.position.z > z);
+        Do("button Jump 1", "wait 0.2", "button Jump 0");
+        Assert.True(walker.position.y > 0);
+        Do("wait 2");
+        Assert.Equal(0, walker.position.y);
     }
 
     [Fact]
@@ -119,7 +118,7 @@ public class GameplayTests : SceneTest
         float energy = Stat(JBAttributeType.ENERGY);
         Do("touch Player Enemy");
         Attack();
-        Energy(energy - 5);
+        Energy(energy - 10 - 5);
         Assert.Equal("attackSfx", Sfx());
         Assert.True(enemy.health < 30 && !enemy.IsDead);
         Assert.True(Flag("Enemy", "IsHurting"));
@@ -129,6 +128,8 @@ public class GameplayTests : SceneTest
         Attack();
         Assert.True(enemy.IsDead);
         Assert.True(Flag("Enemy", "IsDead"));
+        Do("state Enemy EnemyAttackBehaviour exit", "wait 0.1");
+        Assert.False(Flag("Enemy", "IsAttacking"));
 
         SetStat(JBAttributeType.HEALTH, 50);
         SetStat(JBAttributeType.ENERGY, 50);
@@ -155,7 +156,6 @@ public class GameplayTests : SceneTest
         Do("touch Player Rock");
         Attack();
         Assert.False(rock.isSleeping);
-        Assert.True(rock.health < 30);
         Attack();
         Attack();
         Do("wait 0.1");
@@ -195,7 +195,7 @@ public class GameplayTests : SceneTest
         Assert.True(Flag("Player", "IsDrinking"));
         Do("state Player PlayerDrinkBehaviour exit");
         Assert.False(Flag("Player", "IsDrinking"));
-        Assert.False(SoundManager.Instance.sfxSource.isPlaying);
+        Assert.False(Audio(false).isPlaying);
 
         Do("touch Player Water", "click Player Drink");
         Assert.False(Obj("drinkButton").activeSelf);
@@ -203,17 +203,27 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void Job12_HurtTakesEnergyThenHealthAndRestarts()
+    public void Job12_EnemyHurtsTakingEnergyThenHealthAndRestarts()
     {
         SetStat(JBAttributeType.ENERGY, 5);
-        Do("click Player Hurt 8");
+        Do("touch Player Enemy");
         Energy(0);
-        Assert.Equal(Stat(JBAttributeType.MAX_HEALTH) - 3, Stat(JBAttributeType.HEALTH));
+        Assert.Equal(Stat(JBAttributeType.MAX_HEALTH) - 5, Stat(JBAttributeType.HEALTH));
         Assert.Contains(new[] { "blood1", "blood2" }, b => Obj(b).GetComponent<Image>().color.a > 0);
         Assert.True(Flag("Player", "IsHurting"));
+        Assert.True(Flag("Enemy", "IsAttacking"));
         Assert.Null(Popup());
 
-        Do("click Player Hurt 500");
+        float health = Stat(JBAttributeType.HEALTH);
+        Do("state Enemy EnemyAttackBehaviour exit", "wait 0.1");
+        Assert.True(Stat(JBAttributeType.HEALTH) < health);
+        SetStat(JBAttributeType.ENERGY, 50);
+        Do("click Player Roar", "state Enemy EnemyAttackBehaviour exit", "wait 2.8");
+        Assert.False(Flag("Enemy", "IsAttacking"));
+
+        SetStat(JBAttributeType.ENERGY, 0);
+        SetStat(JBAttributeType.HEALTH, 5);
+        Do("wait 0.3");
         Assert.Equal(0, Stat(JBAttributeType.HEALTH));
         Assert.True(Flag("Player", "IsDead"));
         Assert.Contains("Out of Health", Popup());

@@ -27,17 +27,13 @@ public class HostTests : SceneTest
     public void TypedCommandsPrintAndTheGameIsKeptAfterRestart()
     {
         string first = Session("click MainMenu SetActive false\nclick CharacterSelection SetActive true\nshow CharacterSelection\n"
-            + "click CharacterSelection OnPreviousCharacterClicked\nclick CharacterSelection OnUnlockButtonClicked\nshow Popup\nclick Popup OnMidOptionClicked\n"
-            + "click CharacterSelection OnNextCharacterClicked\nclick CharacterSelection OnPlayButtonClicked\nclick StageSelection OnPlayButtonClicked\nwait 4\n"
-            + "click HUD OnSkipMissionClicked\nshow HUD\nnonsense\n");
+            + "click CharacterSelection OnPlayButtonClicked\nclick StageSelection OnPlayButtonClicked\nwait 4\ntouch Player Coin\nshow HUD\nnonsense\n");
         Assert.Contains("CharacterSelection/coinsText: 100", first);
-        Assert.Contains("characterName: ", first);
+        Assert.Contains("HUD/coinsText: 101", first);
         Assert.Contains("commands: click", first);
-        string coins = first.Substring(first.LastIndexOf("HUD/coinsText: ")).Split('\n')[0];
-        Assert.NotEqual("HUD/coinsText: 100", coins);
 
         string second = Session("click MainMenu OnPlayButtonClicked\nwait 4\nshow HUD\nquit\nshow\n");
-        Assert.Contains(coins, second);
+        Assert.Contains("HUD/coinsText: 101", second);
         Assert.DoesNotContain("scene ", second);
     }
 }

@@ -5,9 +5,12 @@ using FENRIREL.JB.Managers;
 using FENRIREL.JB.Models.Common;
 using FENRIREL.JB.Models.Game;
 using FENRIREL.JB.UI;
+using FENRIREL.JB.Utils;
 using FENRIREL.JB.Utils.Enums;
+using FENRIREL.JB.Utils.Helper;
 using RenleRa.Json.Examples;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
@@ -52,7 +55,7 @@ public class JobTests : SceneTest
     public void Job01_StartLoadsStateAndMenu()
     {
         Assert.Contains("First Time Played", started);
-        Assert.Equal("mainMenuBg", SoundManager.Instance.musicSource.clip.name);
+        Assert.Equal("mainMenuBg", Audio(true).clip.name);
         Assert.NotEmpty(DataProvider.Instance.GetStageData());
         Assert.NotEmpty(JBStoreManager.Instance.FetchStoreItem(JBItemType.COIN));
         Assert.True(JBMissionManager.Instance.GetSkipMissionCost() >= 0);
@@ -70,13 +73,13 @@ public class JobTests : SceneTest
         Do("click Intro NextShot", "click Intro NextShot");
         Assert.Equal(3f, Obj("Intro").GetComponent<Animator>().GetFloat("index"));
         Do("click Intro FinishIntro", "click Story NextShot");
-        Assert.Equal("storyBgPartA", SoundManager.Instance.musicSource.clip.name);
+        Assert.Equal("storyBgPartA", Audio(true).clip.name);
         Do("click Story NextShot");
         Assert.False(Obj("blocker").activeSelf);
         Do("click Story FinishTutorial");
         Assert.False(Obj("Story").activeSelf);
         Assert.Contains("Tiroth", Popup());
-        Assert.Equal("mainMenuBg", SoundManager.Instance.musicSource.clip.name);
+        Assert.Equal("mainMenuBg", Audio(true).clip.name);
     }
 
     [Fact]
@@ -139,11 +142,13 @@ public class JobTests : SceneTest
         Do("click StageSelection OnPlayButtonClicked");
         Assert.NotNull(Popup());
         Do("click Popup OnMidOptionClicked");
-        JBPlayerManager.Instance.UpdateWalletCoins(stages[1].coinsRequiredToUnlock, true);
+        JBPlayerManager.Instance.UpdateWalletCoins(stages[1].coinsRequiredToUnlock, false, true);
         Do("click StageSelection OnUnlockButtonClicked", "click Popup OnRightOptionClicked");
         Assert.False(stages[1].isLocked);
+        Assert.Equal(0f, Stat(JBAttributeType.COIN));
         Do("click StageSelection OnPlayButtonClicked", "wait 4");
         Assert.Equal(1, GameManager.Instance.selectedStage);
+        Assert.Equal("Resources/" + stages[1].path + "/GamePlayScene", SceneManager.GetActiveScene().name);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<InGameUiManager>());
     }
 
@@ -172,6 +177,9 @@ public class JobTests : SceneTest
         Do("click Language OnPreviousLanguageClicked", "click Language OnLanguageSelectClicked", "click Popup OnLeftOptionClicked");
         Assert.Equal(GameLanguage.Spanish, LanguageManager.Instance.CurrentLanguage);
         Assert.NotEqual(ok, LanguageManager.Instance.GetTextValue("str_35"));
+        Assert.Equal(ok, LanguageManager.Instance.GetTextValue("str_35", GameLanguage.English.ToString()));
+        JBAchievement first = JBAchievementManager.Instance.GetAchievements()[0];
+        Assert.Equal(first.Name, first.GetLocalizedName());
         Restart();
         Assert.Equal(GameLanguage.Spanish, LanguageManager.Instance.CurrentLanguage);
     }
@@ -198,14 +206,13 @@ public class JobTests : SceneTest
         Assert.Equal("1", Text("levelText"));
         Assert.NotEmpty(Text("currentMisionText"));
         Assert.Equal(Stat(JBAttributeType.ENERGY) / Stat(JBAttributeType.MAX_ENERGY), Obj("energyBar").GetComponent<Image>().fillAmount);
-        Assert.Equal("gameplayBg1", SoundManager.Instance.musicSource.clip.name);
+        Assert.Equal("gameplayBg1", Audio(true).clip.name);
     }
 
     [Fact]
     public void Job15_Missions()
     {
         Play();
-        string first = Text("currentMisionText");
         string next = Text("nextMisionText");
         float xp = Stat(JBAttributeType.XP);
         JBPlayerManager.Instance.UpdateWalletCoins(JBMissionManager.Instance.GetSkipMissionCost(), true);
@@ -219,10 +226,18 @@ public class JobTests : SceneTest
             Do("click HUD OnSkipMissionClicked");
             Assert.NotNull(Popup());
         }
+        JBPlayerManager.Instance.UpdateWalletCoins(5000, true);
+        string done = LanguageManager.Instance.GetTextValue("str_58");
+        for (int i = 0; i < 30 && Text("currentMisionText") != done; i++)
+        {
+            Do("click HUD OnSkipMissionClicked");
+        }
         Restart();
         Play();
-        Assert.Equal(next, Text("currentMisionText"));
-        Assert.NotEqual(first, next);
+        Assert.Equal(done, Text("currentMisionText"));
+        xp = Stat(JBAttributeType.XP);
+        Do("click HUD OnSkipMissionClicked");
+        Assert.Equal(xp, Stat(JBAttributeType.XP));
     }
 
     [Fact]
@@ -230,9 +245,13 @@ public class JobTests : SceneTest
     {
         Play();
         float coins = Stat(JBAttributeType.COIN);
+        float maxXP = Stat(JBAttributeType.MAX_XP);
         JBPlayerManager.Instance.DecreaseEnergy(30);
-        JBPlayerManager.Instance.UpdateXP(Stat(JBAttributeType.MAX_XP));
+        JBPlayerManager.Instance.UpdateXP(maxXP - 10);
+        Assert.Equal(1, JBPlayerManager.Instance.GetPlayerLevel());
+        JBPlayerManager.Instance.UpdateXP(maxXP * 2);
         Assert.Equal(2, JBPlayerManager.Instance.GetPlayerLevel());
+        Assert.Equal(maxXP * 2 - 10, Stat(JBAttributeType.XP));
         Assert.True(Obj("LevelUp").activeSelf);
         Assert.Equal("x " + GameManager.Instance.LevelItems[0].CoinCount, Text("coinsCountText"));
         Do("click LevelUp OnCloseButtonClicked");
@@ -250,15 +269,29 @@ public class JobTests : SceneTest
         Assert.Equal(JBStoreManager.Instance.FetchStoreItem(JBItemType.GEM).Length + JBStoreManager.Instance.FetchStoreItem(JBItemType.COIN).Length, rows.Length);
         float gems = Stat(JBAttributeType.GEM);
         JBStoreItem coinPack = JBStoreManager.Instance.FetchStoreItem(JBItemType.COIN)[0];
+        JBStoreItem gemPack = JBStoreManager.Instance.FetchStoreItem(JBItemType.GEM)[0];
+        string failed = LanguageManager.Instance.GetTextValue("str_55");
         Do("click \"" + coinPack.Name + "\" BuyItem");
         Assert.Equal(gems - (int)coinPack.ItemCost, Stat(JBAttributeType.GEM));
-        Do("click Popup OnMidOptionClicked", "click \"" + JBStoreManager.Instance.FetchStoreItem(JBItemType.GEM)[0].Name + "\" BuyItem");
-        Assert.Contains(LanguageManager.Instance.GetTextValue("str_55"), Popup());
+        Do("click Popup OnMidOptionClicked", "click \"" + gemPack.Name + "\" BuyItem");
+        Assert.Contains(failed, Popup());
+        JBIAPManager.AnswerPaid = true;
+        Do("click Popup OnMidOptionClicked", "click \"" + gemPack.Name + "\" BuyItem");
+        JBIAPManager.AnswerPaid = false;
+        Assert.Equal(gems - (int)coinPack.ItemCost + gemPack.ItemCount, Stat(JBAttributeType.GEM));
+        JBPlayerManager.Instance.UpdateWalletGems(0, false, true);
+        Do("click Popup OnMidOptionClicked", "click \"" + coinPack.Name + "\" BuyItem");
+        Assert.Contains(failed, Popup());
         Do("click Popup OnMidOptionClicked", "click Store OnMeatTabClicked");
+        JBStoreItem meat = JBStoreManager.Instance.FetchStoreItem(JBItemType.MEAT)[0];
         JBPlayerManager.Instance.UpdateWalletCoins(0, false, true);
         Assert.Equal(Color.red, Obj("itemCost").GetComponent<Text>().color);
+        Do("click \"" + meat.Name + "\" BuyItem");
+        Assert.Contains(failed, Popup());
         JBPlayerManager.Instance.UpdateWalletCoins(10000, true);
         Assert.Equal(Color.white, Obj("itemCost").GetComponent<Text>().color);
+        Do("click Popup OnMidOptionClicked", "click \"" + meat.Name + "\" BuyItem");
+        Assert.Equal(10000 - meat.ItemCost, Stat(JBAttributeType.COIN));
         Do("click Store OnEnergyTabClicked", "click itemName BuyItem");
         Assert.NotNull(Popup());
         Do("click Popup OnMidOptionClicked", "click Store OnCloseButtonClicked");
@@ -296,7 +329,9 @@ public class JobTests : SceneTest
         Do("click HUD SetActive true", "click Achievements SetActive true");
         Assert.NotEqual("0", Text("countLabel"));
         float coins = Stat(JBAttributeType.COIN);
-        Do("click \"" + achievement.Name + "\" ClaimAchievement");
+        JBAchievement open = JBAchievementManager.Instance.GetAchievements().First(a => a.State < JBAchievementState.COMPLETED);
+        Do("click \"" + open.Name + "\" ClaimAchievement", "click \"" + achievement.Name + "\" ClaimAchievement", "click \"" + achievement.Name + "\" ClaimAchievement");
+        Assert.NotEqual(JBAchievementState.CLAIMED, open.State);
         Assert.Equal(JBAchievementState.CLAIMED, achievement.State);
         Assert.Equal(coins + achievement.RewardPoints, Stat(JBAttributeType.COIN));
         Restart();
@@ -336,30 +371,52 @@ public class JobTests : SceneTest
     public void Job21_SaveAndLoad()
     {
         Play();
-        JBPlayerManager.Instance.UpdateWalletCoins(1234, false, true);
-        JBPlayerManager.Instance.DecreaseEnergy(10.5f);
-        float energy = Stat(JBAttributeType.ENERGY);
-        Do("click HUD OnSkipMissionClicked");
+        Do("touch Player Coin", "background 1");
         float coins = Stat(JBAttributeType.COIN);
+        // The prefs file as the app left it in the background, where it may be killed without quitting.
+        Engine.PrefsPath = prefs;
+        Assert.Equal(coins, UnityEngine.Object.FindObjectOfType<JBDataHelper>().PlayerJsonToData().Wallet.Coins);
+        JBPlayerManager.Instance.DecreaseEnergy(10.5f);
+        Do("click HUD OnSkipMissionClicked");
+        float energy = Stat(JBAttributeType.ENERGY);
+        coins = Stat(JBAttributeType.COIN);
         Restart();
         Assert.Equal(coins, Stat(JBAttributeType.COIN));
         Assert.Equal(energy, Stat(JBAttributeType.ENERGY));
         Assert.Equal(1, PlayerPrefs.GetInt("missionindexkey"));
+        JBMission first = UnityEngine.Object.FindObjectOfType<JBDataHelper>().MissionsToData()[0];
+        Assert.Equal(first.TargetProgress, first.CurrentProgress);
     }
 
     [Fact]
     public void Job23_SmallComponents()
     {
         Play();
-        Vector3 floater = Obj("Floater").transform.position;
-        float turn = Obj("AutoRotate").transform.eulerAngles.y;
-        Do("wait 1");
-        Assert.NotEqual(floater, Obj("Floater").transform.position);
-        Assert.NotEqual(turn, Obj("AutoRotate").transform.eulerAngles.y);
+        Transform billboard = Obj("BillBoard").transform;
+        Vector3 toPlayer = GameObject.FindGameObjectWithTag("Player").transform.position - billboard.position;
+        Assert.True((billboard.forward - toPlayer.normalized).magnitude < 0.01f);
+        Assert.NotNull(Obj("Sparks"));
         Assert.StartsWith("Find", Text("TypeWriter"));
-        Assert.Equal("10", ListBank.Instance.getListContent(ListBank.Instance.getListLength() - 1));
-        Do("wait 2");
+        Assert.NotEqual("Find Tiroth", Text("TypeWriter"));
+        ParticleSystem smoke = Obj("Smoke").GetComponent<ParticleSystem>();
+        smoke.playOnAwake = false;
+        Do("click Smoke SetActive false", "click Smoke SetActive true");
+        Assert.True(smoke.isPlaying && smoke.enableEmission);
+        float x = Obj("Floater").transform.position.x;
+        float turn = Obj("AutoRotate").transform.eulerAngles.y;
+        Transform orbit = Obj("RotateCamera").transform, centre = Obj("SpawnPoint").transform;
+        Vector3 at = orbit.position;
+        Do("wait 1.5");
+        Assert.NotEqual(at, orbit.position);
+        Assert.Equal(Vector3.Distance(at, centre.position), Vector3.Distance(orbit.position, centre.position), 3);
+        float top = Obj("Floater").transform.position.x;
+        Assert.True(top > x);
+        Assert.NotEqual(turn, Obj("AutoRotate").transform.eulerAngles.y);
+        Assert.Equal("Find Tiroth", Text("TypeWriter"));
         Assert.Null(Obj("Sparks"));
+        Do("wait 1");
+        Assert.True(Obj("Floater").transform.position.x < top);
+        Assert.Equal("10", ListBank.Instance.getListContent(ListBank.Instance.getListLength() - 1));
         Do("click HUD OnTutorialButtonClicked", "click Tutorial OnNextButtonClicked");
         Assert.True(Obj("page2").activeSelf);
         Assert.False(Obj("page1").activeSelf);
@@ -368,7 +425,9 @@ public class JobTests : SceneTest
     [Fact]
     public void Job24_Samples()
     {
-        Assert.Contains("Analytics.SetUserGender: Female", Do("click MainMenu OnPlayButtonClicked", "wait 4"));
+        string sent = Do("click MainMenu OnPlayButtonClicked", "wait 4");
+        Assert.Contains("Analytics.SetUserGender: Female", sent);
+        Assert.Contains("Analytics.SetUserBirthYear: 2014", sent);
         Assert.Equal("4", Do("click JNSimpleObjectSample Sample").Trim());
     }
 }

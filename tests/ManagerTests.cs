@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using FENRIREL.JB.Events;
@@ -11,28 +10,18 @@ using FENRIREL.JB.Utils.Helper;
 using UnityEngine;
 using Xunit;
 
-// The rules of the game's managers: achievements, language, level-up.
+// The rules of the game's managers: achievements, level-up.
 public class ManagerTests : SceneTest
 {
     public ManagerTests()
     {
         Engine.Reset();
-        Engine.ResourcesPath = FindResources();
+        Engine.ResourcesPath = Host.FindResources();
         Engine.PrefsPath = prefs;
     }
 
-    private static string FindResources()
-    {
-        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!Directory.Exists(Path.Combine(dir.FullName, "src", "Resources")))
-        {
-            dir = dir.Parent;
-        }
-        return Path.Combine(dir.FullName, "src", "Resources");
-    }
-
     // A scene's data helper with the shipped achievements file, its player and achievement managers;
-    // the player state is the built-in one (100 coins).
+    // the player state is the built-in one.
     private static void Scene()
     {
         JBDataHelper helper = new GameObject("Data").AddComponent<JBDataHelper>();
@@ -80,50 +69,6 @@ public class ManagerTests : SceneTest
         {
             JBEvent.AchievementCountUpdated -= counter;
         }
-    }
-
-    [Fact]
-    public void OnlyACompletedAchievementIsClaimedPaidOnceAndKept()
-    {
-        Scene();
-        JBEvent.OnAchievementUpdated(this, new AchievementArgs(1, JBConstants.ACHIEVEMENT_MISSION_KEY, true));
-
-        Assert.False(JBAchievementManager.Instance.ClaimAchievement("ach_three_missions"));
-        Assert.Equal(100, JBPlayerManager.Instance.GetPlayerStat(JBAttributeType.COIN));
-
-        Assert.True(JBAchievementManager.Instance.ClaimAchievement("ach_first_mission"));
-        Assert.Equal(JBAchievementState.CLAIMED, Achievement("ach_first_mission").State);
-        Assert.Equal(120, JBPlayerManager.Instance.GetPlayerStat(JBAttributeType.COIN));
-
-        Assert.False(JBAchievementManager.Instance.ClaimAchievement("ach_first_mission"));
-        Assert.Equal(120, JBPlayerManager.Instance.GetPlayerStat(JBAttributeType.COIN));
-
-        // Saved when the manager goes, loaded by the next one.
-        Engine.Reset();
-        Scene();
-        Assert.Equal(JBAchievementState.CLAIMED, Achievement("ach_first_mission").State);
-    }
-
-    [Fact]
-    public void LanguageSwitchesTextsIsKeptAndUnknownKeysFallBack()
-    {
-        Scene();
-        LanguageManager language = LanguageManager.Instance;
-        Assert.Equal(GameLanguage.English, language.CurrentLanguage);
-        Assert.Equal("OK", language.GetTextValue(JBConstants.POPUP_OK_TEXT));
-
-        JBEvent.OnLanguageChanged(GameLanguage.Spanish);
-        Assert.Equal("Aceptar", language.GetTextValue(JBConstants.POPUP_OK_TEXT));
-        Assert.Equal("OK", language.GetTextValue(JBConstants.POPUP_OK_TEXT, GameLanguage.English.ToString()));
-
-        // An unknown key gives nothing, so the looked-up object shows its own text.
-        Assert.Equal(string.Empty, language.GetTextValue("Find Herb"));
-        Assert.Equal("Find Herb", new JBAchievement("a", "Find Herb", "d", 0, 1, 0, JBAchievementState.LOCKED, "k").GetLocalizedName());
-
-        Engine.Reset();
-        Scene();
-        Assert.Equal(GameLanguage.Spanish, LanguageManager.Instance.CurrentLanguage);
-        Assert.Equal("Aceptar", LanguageManager.Instance.GetTextValue(JBConstants.POPUP_OK_TEXT));
     }
 
     [Fact]

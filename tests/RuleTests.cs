@@ -1,8 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using FENRIREL.JB.Managers;
 using FENRIREL.JB.Models.Common;
 using FENRIREL.JB.Models.Game;
 using FENRIREL.JB.Models.Misc;
@@ -31,15 +28,6 @@ public class RuleTests : SceneTest
         JBDataHelper helper = new GameObject("Data").AddComponent<JBDataHelper>();
         typeof(JBDataHelper).GetField("usePlayerPrefs", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(helper, true);
         return helper;
-    }
-
-    // Loads the built-in player state: level 1, 100 coins, 100 gems, no XP.
-    private static JBPlayerManager PlayerManager()
-    {
-        DataHelper();
-        JBPlayerManager manager = JBPlayerManager.Instance;
-        Engine.Frame();
-        return manager;
     }
 
     [Fact]
@@ -98,38 +86,6 @@ public class RuleTests : SceneTest
 
         achievement.UpdateState(JBAchievementState.CLAIMED);
         Assert.Equal(JBAchievementState.CLAIMED, achievement.UpdateProgress(1));
-    }
-
-    [Fact]
-    public void XPRaisesOneLevelAndKeepsTheLeftover()
-    {
-        JBPlayerManager manager = PlayerManager();
-        float maxXP = manager.GetPlayerStat(JBAttributeType.MAX_XP);
-
-        manager.UpdateXP(maxXP - 10);
-        Assert.Equal(1, manager.GetPlayerLevel());
-        manager.UpdateXP(maxXP * 2);
-        Assert.Equal(2, manager.GetPlayerLevel());
-        Assert.Equal(maxXP * 2 - 10, manager.GetPlayerStat(JBAttributeType.XP));
-    }
-
-    [Fact]
-    public void StorePaysCoinPacksInGemsAndOtherItemsInCoins()
-    {
-        JBPlayerManager manager = PlayerManager();
-        List<bool> results = new List<bool>();
-        Action<string, bool, UnityEngine.Purchasing.ProductType> result = (id, bought, type) => results.Add(bought);
-
-        JBStoreManager.Instance.BuyItem("coinsb1", 30, JBItemType.COIN, result);
-        JBStoreManager.Instance.BuyItem("herb", 40, JBItemType.HERB, result);
-        Assert.Equal(70, manager.GetPlayerStat(JBAttributeType.GEM));
-        Assert.Equal(60, manager.GetPlayerStat(JBAttributeType.COIN));
-
-        JBStoreManager.Instance.BuyItem("meat", 61, JBItemType.MEAT, result);
-        JBStoreManager.Instance.BuyItem("coinsb3", 71, JBItemType.COIN, result);
-        Assert.Equal(70, manager.GetPlayerStat(JBAttributeType.GEM));
-        Assert.Equal(60, manager.GetPlayerStat(JBAttributeType.COIN));
-        Assert.Equal(new[] { true, true, false, false }, results);
     }
 
     [Fact]

@@ -33,6 +33,12 @@ public abstract class SceneTest : IDisposable
         return JBPlayerManager.Instance.GetPlayerStat(type);
     }
 
+    // The sound manager's sources: the looping one plays the music, the other the effects.
+    protected static AudioSource Audio(bool music)
+    {
+        return SoundManager.Instance.GetComponents<AudioSource>().Single(a => a.loop == music);
+    }
+
     // The texts of the popup while it shows, else null.
     protected static string Popup()
     {

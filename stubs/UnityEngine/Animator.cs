@@ -7,8 +7,6 @@ namespace UnityEngine
 {
     public enum AnimatorUpdateMode
     {
-        Normal = 0,
-        AnimatePhysics = 1,
         UnscaledTime = 2
     }
 
@@ -47,7 +45,6 @@ namespace UnityEngine
         public int GetInteger(string name) { return Get<int>(name); }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters[name] = false; }
 
         public void SetLayerWeight(int layerIndex, float weight)
         {

@@ -16,8 +16,7 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
+        public bool playOnAwake { get; } = true;
 
         public bool isPlaying
         {
@@ -27,10 +26,6 @@ namespace UnityEngine
         public void Play()
         {
             playing = clip != null;
-        }
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
         }
 
         public void Stop()

@@ -31,12 +31,6 @@ namespace UnityEngine
         public string tag
         {
             get { return gameObjectField.tag; }
-            set { gameObjectField.tag = value; }
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return gameObjectField.tag == tag;
         }
 
         public T GetComponent<T>()
@@ -44,19 +38,9 @@ namespace UnityEngine
             return gameObjectField.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObjectField.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return gameObjectField.GetComponents<T>();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return gameObjectField.GetComponents(type);
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -72,26 +56,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return gameObjectField.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            return gameObjectField.GetComponentsInChildren(type, includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return gameObjectField.GetComponentInParent<T>();
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return gameObjectField.GetComponentInParent(type);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            return gameObjectField.GetComponentsInParent<T>(includeInactive);
         }
     }
 
@@ -134,7 +98,7 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Runtime.StartCoroutine(this, routine, null);
+            return Runtime.StartCoroutine(this, routine);
         }
 
         public Coroutine StartCoroutine(string methodName)
@@ -151,27 +115,7 @@ namespace UnityEngine
                 return null;
             }
             var routine = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-            return Runtime.StartCoroutine(this, routine, methodName);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Runtime.StopCoroutines(c => c.owner == this && c.routine == routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            Runtime.StopCoroutines(c => c == routine);
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            Runtime.StopCoroutines(c => c.owner == this && c.methodName == methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Runtime.StopCoroutines(c => c.owner == this);
+            return Runtime.StartCoroutine(this, routine);
         }
 
         public void Invoke(string methodName, float time)
@@ -184,19 +128,9 @@ namespace UnityEngine
             Runtime.AddInvoke(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke()
-        {
-            Runtime.invokes.RemoveAll(i => i.owner == this);
-        }
-
         public void CancelInvoke(string methodName)
         {
             Runtime.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return Runtime.invokes.Any(i => i.owner == this);
         }
 
         public bool IsInvoking(string methodName)
@@ -210,11 +144,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float m_Seconds;
 
@@ -224,19 +154,13 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
-        internal string methodName;
         internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
         internal object waitFor;
         internal float resumeAt;
@@ -258,25 +182,10 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type requiredComponent)
         {
             m_Type0 = requiredComponent;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-            m_Type2 = requiredComponent3;
         }
     }
 }

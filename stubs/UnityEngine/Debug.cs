@@ -10,11 +10,6 @@ namespace UnityEngine
             Console.Out.WriteLine(message?.ToString() ?? "Null");
         }
 
-        public static void LogWarning(object message)
-        {
-            Console.Out.WriteLine("WARNING: " + (message?.ToString() ?? "Null"));
-        }
-
         public static void LogError(object message)
         {
             Console.Out.WriteLine("ERROR: " + (message?.ToString() ?? "Null"));

@@ -77,6 +77,21 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
+        // The app goes to the background (true) or comes back (false).
+        public static void Pause(bool paused)
+        {
+            foreach (GameObject go in Runtime.Live())
+            {
+                if (go.activeInHierarchy)
+                {
+                    foreach (Component c in go.components.ToArray())
+                    {
+                        Runtime.Call(c, "OnApplicationPause", paused);
+                    }
+                }
+            }
+        }
+
         public static void Reset()
         {
             Runtime.DestroyAll();
@@ -104,33 +119,6 @@ namespace UnityEngine
         public static void FillSerializedFields(GameObject go)
         {
             PrefabRule.Fill(go);
-        }
-
-        // Calls the method on every component of the object (as the engine does for contacts and SendMessage);
-        // true if some component had it.
-        public static bool SendMessage(GameObject go, string method, object arg = null)
-        {
-            bool found = false;
-            foreach (Component c in go.components.ToArray())
-            {
-                if (c.destroyed)
-                {
-                    continue;
-                }
-                MethodInfo m = arg != null ? Runtime.FindMethod(c.GetType(), method, 1) : null;
-                object[] args = arg != null ? new[] { arg } : null;
-                if (m == null || !m.GetParameters()[0].ParameterType.IsInstanceOfType(arg))
-                {
-                    m = Runtime.FindMethod(c.GetType(), method, 0);
-                    args = null;
-                }
-                if (m != null)
-                {
-                    found = true;
-                    Runtime.Invoke(c, m, args);
-                }
-            }
-            return found;
         }
     }
 
@@ -207,6 +195,15 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(c.GetType(), name, 0);
             return m == null ? null : Invoke(c, m, null);
+        }
+
+        internal static void Call(Component c, string name, object arg)
+        {
+            MethodInfo m = FindMethod(c.GetType(), name, 1);
+            if (m != null)
+            {
+                Invoke(c, m, new[] { arg });
+            }
         }
 
         internal static object Invoke(object target, MethodInfo m, object[] args)
@@ -454,7 +451,7 @@ namespace UnityEngine
                         mb.started = true;
                         if (Call(mb, "Start") is IEnumerator routine)
                         {
-                            StartCoroutine(mb, routine, "Start");
+                            StartCoroutine(mb, routine);
                         }
                     }
                 }
@@ -491,13 +488,6 @@ namespace UnityEngine
                     }
                 }
                 Time.inFixedStep = false;
-                foreach (Coroutine c in coroutines.ToArray())
-                {
-                    if (!c.done && c.waitFor is WaitForFixedUpdate)
-                    {
-                        Resume(c);
-                    }
-                }
             }
         }
 
@@ -532,14 +522,14 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (owner.destroyed || !owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             coroutines.Add(c);
             Resume(c);
@@ -624,7 +614,7 @@ namespace UnityEngine
                 {
                     ready = w is WaitForEndOfFrame;
                 }
-                else if (c.steppedFrame == Time.frameCount || w is WaitForEndOfFrame || w is WaitForFixedUpdate)
+                else if (c.steppedFrame == Time.frameCount || w is WaitForEndOfFrame)
                 {
                     ready = false;
                 }

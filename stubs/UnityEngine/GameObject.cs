@@ -13,10 +13,6 @@ namespace UnityEngine
         internal bool dontDestroyOnLoad;
         Transform transformField;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -30,22 +26,9 @@ namespace UnityEngine
             }
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         public Transform transform
         {
             get { return transformField; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public string tag { get; set; } = "Untagged";
@@ -84,11 +67,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -98,12 +76,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                if (GetComponent(r.m_Type0) == null)
                 {
-                    if (req != null && GetComponent(req) == null)
-                    {
-                        AddComponent(req);
-                    }
+                    AddComponent(r.m_Type0);
                 }
             }
             if (componentType == typeof(RectTransform))
@@ -182,40 +157,6 @@ namespace UnityEngine
             {
                 Collect(child.gameObject, type, includeInactive, found);
             }
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return (T)(object)GetComponentInParent(typeof(T));
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                if (t.gameObject.activeInHierarchy)
-                {
-                    Component c = t.gameObject.GetComponent(type);
-                    if (c != null)
-                    {
-                        return c;
-                    }
-                }
-            }
-            return null;
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var found = new List<T>();
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                if (includeInactive || t.gameObject.activeInHierarchy)
-                {
-                    found.AddRange(t.gameObject.GetComponents<T>());
-                }
-            }
-            return found.ToArray();
         }
 
         public static GameObject Find(string name)

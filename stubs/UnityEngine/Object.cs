@@ -65,27 +65,12 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Cloner.Clone(original, null, false, null);
+            return Cloner.Clone(original, null);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Cloner.Clone(original, null, false, new Tuple<Vector3, Quaternion>(position, rotation));
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, new Tuple<Vector3, Quaternion>(position, rotation));
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, instantiateInWorldSpace, null);
+            return Cloner.Clone(original, new Tuple<Vector3, Quaternion>(position, rotation));
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -96,21 +81,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Instantiate((Object)original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
         }
 
         public static void Destroy(Object obj)
@@ -188,7 +158,7 @@ namespace UnityEngine
     // Instantiate: copies a whole object tree, remapping references inside it to the copies.
     static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Tuple<Vector3, Quaternion> pose)
+        internal static Object Clone(Object original, Tuple<Vector3, Quaternion> pose)
         {
             if (original == null)
             {
@@ -215,14 +185,10 @@ namespace UnityEngine
             }
             Transform rt = root.transform;
             Transform st = sourceRoot.transform;
-            if (pose == null && (parent == null || worldPositionStays))
+            if (pose == null)
             {
                 rt.localPosition = st.position;
                 rt.localRotation = st.rotation;
-            }
-            if (parent != null)
-            {
-                rt.SetParent(parent, worldPositionStays && pose == null);
             }
             if (pose != null)
             {
@@ -344,10 +310,6 @@ namespace UnityEngine
                     nd[e.Key] = CopyValue(e.Value, map, depth + 1);
                 }
                 return nd;
-            }
-            if (v is UnityEngine.Events.UnityEventBase)
-            {
-                return Activator.CreateInstance(type);
             }
             if (!type.IsValueType && type.IsDefined(typeof(SerializableAttribute), false) && depth < 10 && !typeof(Delegate).IsAssignableFrom(type) && type.Assembly != typeof(object).Assembly)
             {

@@ -1,5 +1,6 @@
 // Stands in for Unity's physics, kept plain: overlap by object position, a Terrain layer ground for box casts,
-// rigidbodies moved by velocity with a floor at y = 0. Contacts are not simulated (the host sends them).
+// rigidbodies moved by velocity with a floor at y = 0, where a resting body gets OnCollisionStay. Other contacts are
+// not simulated (the host sends them).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -16,11 +17,11 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        const int TerrainLayer = 8;
+        internal const int TerrainLayer = 8;
 
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
-        static IEnumerable<Collider> Colliders(int layerMask)
+        internal static IEnumerable<Collider> Colliders(int layerMask)
         {
             foreach (GameObject go in Runtime.Live())
             {
@@ -46,7 +47,7 @@ namespace UnityEngine
         {
             return Colliders(layerMask)
                 .Where(c => Vector3.Distance(c.transform.position, origin) <= radius)
-                .Select(c => new RaycastHit(c, c.transform.position))
+                .Select(c => new RaycastHit(c))
                 .ToArray();
         }
 
@@ -74,47 +75,33 @@ namespace UnityEngine
     public struct RaycastHit
     {
         Collider colliderField;
-        Vector3 pointField;
-        internal RaycastHit(Collider collider, Vector3 point)
+        internal RaycastHit(Collider collider)
         {
             colliderField = collider;
-            pointField = point;
         }
 
         public Collider collider { get { return colliderField; } }
-        public Vector3 point { get { return pointField; } }
-        public Transform transform { get { return colliderField == null ? null : colliderField.transform; } }
     }
 
     public class Collision
     {
-        // Built by the host when it reports a contact with another object.
+        // The contact with another object: built by the host, and by a body resting on the ground.
         public Collision(GameObject other)
         {
             gameObject = other;
         }
 
         public GameObject gameObject { get; }
-        public Transform transform { get { return gameObject.transform; } }
-        public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
-    }
-
-    public class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
     }
 
     public class Rigidbody : Component
@@ -176,6 +163,16 @@ namespace UnityEngine
                 }
             }
             transform.position = p;
+            // Resting on the ground is a lasting contact with it.
+            if (p.y <= 0f)
+            {
+                Collider ground = Physics.Colliders(1 << Physics.TerrainLayer).FirstOrDefault();
+                var contact = new Collision(ground == null ? null : ground.gameObject);
+                foreach (Component c in gameObject.GetComponents<Component>())
+                {
+                    Runtime.Call(c, "OnCollisionStay", contact);
+                }
+            }
         }
     }
 }

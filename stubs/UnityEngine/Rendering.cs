@@ -1,24 +1,8 @@
-// Stands in for Unity's rendering side: textures, sprites, renderers, camera and particle systems (state only, nothing drawn).
+// Stands in for Unity's rendering side: sprites, materials, renderers, camera and particle systems (state only, nothing drawn).
 namespace UnityEngine
 {
-    public class Texture : Object
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-    }
-
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; internal set; }
     }
 
     public sealed class Shader : Object
@@ -33,12 +17,10 @@ namespace UnityEngine
     {
         public Material(Shader shader)
         {
-            this.shader = shader;
             name = shader == null ? "" : shader.name;
         }
 
-        public Shader shader { get; set; }
-        public Vector2 mainTextureOffset { get; set; }
+        public Vector2 mainTextureOffset { get; }
     }
 
     public class Renderer : Component
@@ -60,7 +42,7 @@ namespace UnityEngine
         float startedAt = float.NegativeInfinity;
         bool playing;
 
-        public float duration { get; set; } = 1f;
+        public float duration { get; } = 1f;
         public bool playOnAwake { get; set; } = true;
         public bool enableEmission { get; set; } = true;
 
@@ -102,11 +84,6 @@ namespace UnityEngine
                     }
                 }
             }
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
 
         void OnEnable()

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal string sceneName;
 
@@ -19,30 +19,23 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        internal Scene(string name, int buildIndex)
+        internal Scene(string name)
         {
             this.name = name;
-            this.buildIndex = buildIndex;
         }
 
         public string name { get; }
-        public int buildIndex { get; }
     }
 
     public static class SceneManager
     {
-        static readonly List<string> names = new List<string>();
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static string pending;
         static AsyncOperation pendingAsync;
-        static Scene active = new Scene("", -1);
+        static Scene active = new Scene("");
 
         internal static void Register(string name, Action build)
         {
-            if (!builders.ContainsKey(name))
-            {
-                names.Add(name);
-            }
             builders[name] = build;
         }
 
@@ -64,11 +57,6 @@ namespace UnityEngine.SceneManagement
                 pending = sceneName;
                 pendingAsync = null;
             }
-        }
-
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            LoadScene(sceneBuildIndex >= 0 && sceneBuildIndex < names.Count ? names[sceneBuildIndex] : "#" + sceneBuildIndex);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -118,7 +106,7 @@ namespace UnityEngine.SceneManagement
         static void Load(string name)
         {
             Runtime.DestroyScene();
-            active = new Scene(name, names.IndexOf(name));
+            active = new Scene(name);
             builders[name]();
         }
     }

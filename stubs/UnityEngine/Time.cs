@@ -10,7 +10,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static int frameCount { get; private set; }
 
@@ -23,7 +22,6 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = realDelta;
-            unscaledTime += realDelta;
             deltaTimeField = realDelta * timeScale;
             time += deltaTimeField;
         }

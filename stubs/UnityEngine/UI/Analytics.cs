@@ -7,9 +7,7 @@ namespace UnityEngine.Analytics
 {
     public enum Gender
     {
-        Male,
-        Female,
-        Unknown
+        Female = 1
     }
 
     public static class Analytics

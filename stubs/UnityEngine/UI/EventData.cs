@@ -1,9 +1,8 @@
-// Stand-in for Unity's UnityEngine.EventSystems: the event data passed to UI event handlers (drag delta, position).
+// Stand-in for Unity's UnityEngine.EventSystems: the event data passed to UI event handlers (drag delta).
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour
     {
-        public static EventSystem current { get; set; }
     }
 
     public class BaseEventData
@@ -19,7 +18,6 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine.UI
     {
         private static Material s_DefaultMaterial;
         private Color m_Color = Color.white;
-        private Material m_Material;
         private CanvasRenderer m_CanvasRenderer;
         private bool m_Fading;
         private bool m_FadeIgnoreTimeScale;
@@ -22,8 +21,7 @@ namespace UnityEngine.UI
 
         public virtual Material material
         {
-            get { return m_Material != null ? m_Material : (s_DefaultMaterial ?? (s_DefaultMaterial = new Material(Shader.Find("UI/Default")))); }
-            set { m_Material = value; }
+            get { return s_DefaultMaterial ?? (s_DefaultMaterial = new Material(Shader.Find("UI/Default"))); }
         }
 
         public CanvasRenderer canvasRenderer
@@ -108,14 +106,7 @@ namespace UnityEngine.UI
 
     public class RawImage : Graphic
     {
-        private Texture m_Texture;
         private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
-
-        public Texture texture
-        {
-            get { return m_Texture; }
-            set { m_Texture = value; }
-        }
 
         public Rect uvRect
         {

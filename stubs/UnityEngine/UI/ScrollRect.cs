@@ -5,8 +5,6 @@ namespace UnityEngine.UI
     {
         private Vector2 m_NormalizedPosition;
 
-        public RectTransform content { get; set; }
-
         public Vector2 normalizedPosition
         {
             get { return m_NormalizedPosition; }

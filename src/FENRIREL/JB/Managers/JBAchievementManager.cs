@@ -12,6 +12,9 @@ namespace FENRIREL.JB.Managers
     /// </summary>
     public class JBAchievementManager : Singleton<JBAchievementManager>
     {
+        /// <summary>
+        /// The achievements, loaded on first use.
+        /// </summary>
         private JBAchievement[] achievements;
 
         /// <summary>
@@ -19,6 +22,9 @@ namespace FENRIREL.JB.Managers
         /// </summary>
         private JBDataHelper dataHelper;
 
+        /// <summary>
+        /// Called when the MonoBehaviour is created; subscribes to the achievement events.
+        /// </summary>
         protected override void Awake()
         {
             base.Awake();
@@ -33,12 +39,19 @@ namespace FENRIREL.JB.Managers
             GetAchievements();
         }
 
+        /// <summary>
+        /// Called when MonoBehaviour will be destroyed; unsubscribes and saves them.
+        /// </summary>
         private void OnDestroy()
         {
             JBEvent.AchievementUpdated -= OnAchievementUpdated;
             SaveAchievements();
         }
 
+        /// <summary>
+        /// Called when the application is paused; saves them.
+        /// </summary>
+        /// <param name="pauseState"></param>
         private void OnApplicationPause(bool pauseState)
         {
             if (pauseState)
@@ -47,6 +60,9 @@ namespace FENRIREL.JB.Managers
             }
         }
 
+        /// <summary>
+        /// Gets the achievements, loading them first if needed.
+        /// </summary>
         public JBAchievement[] GetAchievements()
         {
             if (achievements == null)
@@ -93,6 +109,9 @@ namespace FENRIREL.JB.Managers
             JBEvent.OnAchievementCountUpdated(CompletedCount());
         }
 
+        /// <summary>
+        /// The number of completed, not yet claimed, achievements.
+        /// </summary>
         private int CompletedCount()
         {
             return achievements.Count(a => a.State == JBAchievementState.COMPLETED);
@@ -108,6 +127,9 @@ namespace FENRIREL.JB.Managers
             JBEvent.OnAchievementCountUpdated(CompletedCount());
         }
 
+        /// <summary>
+        /// Saves them through the data helper, if they were loaded.
+        /// </summary>
         private void SaveAchievements()
         {
             if (achievements != null)

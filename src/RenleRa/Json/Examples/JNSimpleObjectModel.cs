@@ -4,8 +4,7 @@ namespace RenleRa.Json.Examples
 {
     public enum JNObjectType
     {
-        BaseClass,
-        SubClass
+        BaseClass
     }
 
     public class JNSimpleObjectModel
