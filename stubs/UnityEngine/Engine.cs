@@ -63,16 +63,7 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            foreach (GameObject go in Runtime.Live())
-            {
-                if (go.activeInHierarchy)
-                {
-                    foreach (Component c in go.components.ToArray())
-                    {
-                        Runtime.Call(c, "OnApplicationQuit");
-                    }
-                }
-            }
+            ToActiveComponents(c => Runtime.Call(c, "OnApplicationQuit"));
             Runtime.DestroyAll();
             PlayerPrefs.Save();
         }
@@ -80,13 +71,18 @@ namespace UnityEngine
         // The app goes to the background (true) or comes back (false).
         public static void Pause(bool paused)
         {
+            ToActiveComponents(c => Runtime.Call(c, "OnApplicationPause", paused));
+        }
+
+        static void ToActiveComponents(Action<Component> call)
+        {
             foreach (GameObject go in Runtime.Live())
             {
                 if (go.activeInHierarchy)
                 {
                     foreach (Component c in go.components.ToArray())
                     {
-                        Runtime.Call(c, "OnApplicationPause", paused);
+                        call(c);
                     }
                 }
             }
