@@ -196,7 +196,8 @@ public static class Scenes
         Text typed = Make("TypeWriter", canvas, typeof(Text)).GetComponent<Text>();
         typed.text = "Find Tiroth";
         typed.gameObject.AddComponent<UITextTypeWriter>();
-        Set(Hide(Make("CircularScroll", canvas, typeof(RawImage), typeof(ScrollRect), typeof(CircularScrollView))).GetComponent<CircularScrollView>(), "scrollSpeed", 0.1f);
+        GameObject scroll = Hide(Make("CircularScroll", canvas, typeof(RawImage), typeof(ScrollRect), typeof(CircularScrollView)));
+        Set(scroll.GetComponent<CircularScrollView>(), "scrollSpeed", 0.1f, "items", new[] { Make("item1", scroll).transform, Make("item2", scroll).transform, Make("item3", scroll).transform });
         Make("ListBank", null, typeof(ListBank));
         Make("Analytics", null, typeof(UnityAnalyticsCustomTest));
         Finish();

@@ -112,9 +112,10 @@ public class BugPickupItem : MonoBehaviour
             animationUi.transform.localPosition = Vector3.zero;
             animationUi.transform.rotation = Quaternion.identity;
 
-            // Renderers are hidden instead of deactivating the object, because the coroutine and
-            // Invoke need it active.
+            // Renderers and the collider are turned off instead of deactivating the object, because
+            // the coroutine and Invoke need it active; without the collider it can't be picked up again.
             DisableRenderers();
+            GetComponent<Collider>().enabled = false;
 
             StartCoroutine(ShowBugIcon());
         }

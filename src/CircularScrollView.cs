@@ -56,16 +56,12 @@ public class CircularScrollView : MonoBehaviour
         MyDebug.LogError(value.ToString());
         if (GetComponent<ScrollRect>().normalizedPosition.y <= 0.5f)
         {
-            // Swaps the two outermost items at each end, so items needs at least two entries.
-            Transform temp = items[0];
-            items[0] = items[items.Length - 1];
-            items[items.Length - 1] = temp;
+            // Moves the last item to the top, so each call recycles one more item.
+            Transform temp = items[items.Length - 1];
+            System.Array.Copy(items, 0, items, 1, items.Length - 1);
+            items[0] = temp;
 
-            temp = items[1];
-            items[1] = items[items.Length - 2];
-            items[items.Length - 2] = temp;
-
-            transform.SetAsFirstSibling();
+            items[0].SetAsFirstSibling();
             
         }
     }

@@ -68,12 +68,13 @@ public class JBPlayerMovement : MonoBehaviour
 
         if (currentRotation.z < 90)
         {
-            FMV_Z = Mathf.Clamp(currentRotation.x, -15, 15);
+            FMV_Z = Mathf.Clamp(currentRotation.z, -15, 15);
         }
-        else if (currentRotation.x > 270)
+        else if (currentRotation.z > 270)
         {
-            FMV_Z = Mathf.Clamp(currentRotation.x, 345, 375);
+            FMV_Z = Mathf.Clamp(currentRotation.z, 345, 375);
         }
+        transform.rotation = Quaternion.Euler(FMV_X, currentRotation.y, FMV_Z);
 
         // A force of gravity times mass gives an acceleration equal to gravity for any mass.
         GetComponent<Rigidbody>().AddForce(new Vector3(0, -gravity * GetComponent<Rigidbody>().mass, 0));

@@ -73,7 +73,7 @@ public class PauseMenuUIManager : MonoBehaviour
             // -163.7, than when it is hidden.
             pauseButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(-77.79999f, -102.15f);
             homeButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(-77.69998f, -163.7f);
-            Singleton<GoogleAnalyticsHelper>.Instance.LogEvent("Misc", "Map is Off", "Map Off", -1);
+            Singleton<GoogleAnalyticsHelper>.Instance.LogEvent("Misc", "Map is On", "Map On", -1);
         }
         else
         {
@@ -81,7 +81,7 @@ public class PauseMenuUIManager : MonoBehaviour
 
             pauseButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(-77.79999f, -60.1f);
             homeButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(-77.69998f, 3.6f);
-            Singleton<GoogleAnalyticsHelper>.Instance.LogEvent("Misc", "Map is On", "Map On", -1);
+            Singleton<GoogleAnalyticsHelper>.Instance.LogEvent("Misc", "Map is Off", "Map Off", -1);
         }
 
         buttonStateText.text = mapStateTS;

@@ -309,7 +309,8 @@ public class PlayerController : MonoBehaviour
             animator.SetBool("IsRoaring", true);
             Singleton<JBPlayerManager>.Instance.DecreaseEnergy(JBConfigs.ENERGY_REDUCTION_FACTOR_ROAR[Singleton<JBPlayerManager>.Instance.GetPlayerLevel() - 1]);
             _soundManager.PlaySFX(roarSfx);
-            RaycastHit[] hits = Physics.SphereCastAll(transform.position, stunRadius, Vector3.forward);
+            // A sweep of length 0 gives only the colliders within the stun radius.
+            RaycastHit[] hits = Physics.SphereCastAll(transform.position, stunRadius, Vector3.forward, 0);
             foreach (RaycastHit hit in hits)
             {
                 // Every hit tagged Enemy must carry an EnemyController.
@@ -438,7 +439,9 @@ public class PlayerController : MonoBehaviour
         // Only one overlay is visible at a time. The others are cleared first.
         currentBloodIndex = Random.Range(0, blood.Length);
         blood[currentBloodIndex].color = new Color(1, 1, 1, 1);
-        StartCoroutine(HideBlood());
+        // One fade at a time: an earlier one would fade the new overlay too.
+        StopCoroutine("HideBlood");
+        StartCoroutine("HideBlood");
     }
 
     IEnumerator HideBlood()

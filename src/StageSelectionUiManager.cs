@@ -90,7 +90,7 @@ public class StageSelectionUiManager : MonoBehaviour
 
     public void OnNextCharacterClicked()
     {
-        currentStage = (currentStage + 1) % 3;
+        currentStage = (currentStage + 1) % stages.Length;
         SetCurrentStage(currentStage);
         Singleton<SoundManager>.Instance.PlayButtonClickSFX();
     }

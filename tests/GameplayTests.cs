@@ -52,9 +52,10 @@ public class GameplayTests : SceneTest
         Do("click Player Attack", "click Player SendDamageEvent", "state Player PlayerAttackBehaviour exit");
     }
 
+    // Straight ahead of the player at the spawn point, beyond every radius.
     private static GameObject FarEnemy()
     {
-        return UnityEngine.Object.Instantiate(Obj("Enemy"), new Vector3(40, 0, 40), Quaternion.identity);
+        return UnityEngine.Object.Instantiate(Obj("Enemy"), new Vector3(5, 0, 45), Quaternion.identity);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using FENRIREL.JB.Events;
 using FENRIREL.JB.Managers;
 using FENRIREL.JB.Models.Common;
 using FENRIREL.JB.Models.Game;
@@ -228,10 +229,15 @@ public class JobTests : SceneTest
         }
         JBPlayerManager.Instance.UpdateWalletCoins(5000, true);
         string done = LanguageManager.Instance.GetTextValue("str_58");
+        float completed = 0;
+        EventHandler<AchievementArgs> count = (sender, args) => completed = args.AchievementKey == JBConstants.ACHIEVEMENT_MISSION_KEY ? args.AchievementValue : completed;
+        JBEvent.AchievementUpdated += count;
         for (int i = 0; i < 30 && Text("currentMisionText") != done; i++)
         {
             Do("click HUD OnSkipMissionClicked");
         }
+        JBEvent.AchievementUpdated -= count;
+        Assert.Equal(UnityEngine.Object.FindObjectOfType<JBDataHelper>().MissionsToData().Length, completed);
         Restart();
         Play();
         Assert.Equal(done, Text("currentMisionText"));
@@ -249,7 +255,7 @@ public class JobTests : SceneTest
         JBPlayerManager.Instance.DecreaseEnergy(30);
         JBPlayerManager.Instance.UpdateXP(maxXP - 10);
         Assert.Equal(1, JBPlayerManager.Instance.GetPlayerLevel());
-        JBPlayerManager.Instance.UpdateXP(maxXP * 2);
+        Assert.Contains("Level 2 Completed", Do("click JBPlayerManager UpdateXP " + maxXP * 2));
         Assert.Equal(2, JBPlayerManager.Instance.GetPlayerLevel());
         Assert.Equal(maxXP * 2 - 10, Stat(JBAttributeType.XP));
         Assert.True(Obj("LevelUp").activeSelf);
@@ -420,6 +426,10 @@ public class JobTests : SceneTest
         Do("click HUD OnTutorialButtonClicked", "click Tutorial OnNextButtonClicked");
         Assert.True(Obj("page2").activeSelf);
         Assert.False(Obj("page1").activeSelf);
+        // Scrolled into the lower half, each change brings the last item to the top.
+        Transform scroll = Obj("CircularScroll").transform;
+        Do("click CircularScroll SetActive true", "click CircularScroll ValueChanged 0,0", "click CircularScroll ValueChanged 0,0");
+        Assert.Equal(new[] { "item2", "item3", "item1" }, Enumerable.Range(0, 3).Select(i => scroll.GetChild(i).name));
     }
 
     [Fact]

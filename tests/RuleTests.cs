@@ -42,6 +42,11 @@ public class RuleTests : SceneTest
         Assert.Equal(0, stats.GetPlayerStat(JBAttributeType.ENERGY));
         stats.UpdatePlayerStat(JBAttributeType.ENERGY, 42.5f, false, true);
         Assert.Equal(42.5f, stats.GetPlayerStat(JBAttributeType.ENERGY));
+
+        // A stat or cap not held yet reads as 0: a shield without its cap, health not seeded.
+        stats.UpdatePlayerStat(JBAttributeType.SHIELD, 5, true, false);
+        stats.UpdatePlayerStat(JBAttributeType.HEALTH, 5, false, false);
+        Assert.Equal(5, stats.GetPlayerStat(JBAttributeType.SHIELD));
     }
 
     [Fact]

@@ -115,7 +115,18 @@ namespace UnityEngine
                 return null;
             }
             var routine = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-            return Runtime.StartCoroutine(this, routine);
+            Coroutine c = Runtime.StartCoroutine(this, routine);
+            if (c != null)
+            {
+                c.method = methodName;
+            }
+            return c;
+        }
+
+        // Stops this behaviour's coroutines that were started by that name.
+        public void StopCoroutine(string methodName)
+        {
+            Runtime.StopCoroutines(c => c.owner == this && c.method == methodName);
         }
 
         public void Invoke(string methodName, float time)
@@ -161,6 +172,7 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal MonoBehaviour owner;
+        internal string method;
         internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
         internal object waitFor;
         internal float resumeAt;

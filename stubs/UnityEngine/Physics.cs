@@ -1,4 +1,4 @@
-// Stands in for Unity's physics, kept plain: overlap by object position, a Terrain layer ground for box casts,
+// Stands in for Unity's physics, kept plain: overlap and sweeps by object position, a Terrain layer ground for box casts,
 // rigidbodies moved by velocity with a floor at y = 0, where a resting body gets OnCollisionStay. Other contacts are
 // not simulated (the host sends them).
 using System.Collections.Generic;
@@ -43,10 +43,12 @@ namespace UnityEngine
             return Colliders(layerMask).Where(c => Vector3.Distance(c.transform.position, position) <= radius).ToArray();
         }
 
+        // The sphere swept from the origin along the direction, as far as maxDistance.
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
+            Vector3 dir = direction.normalized;
             return Colliders(layerMask)
-                .Where(c => Vector3.Distance(c.transform.position, origin) <= radius)
+                .Where(c => Vector3.Distance(c.transform.position, origin + dir * Mathf.Clamp(Vector3.Dot(c.transform.position - origin, dir), 0f, maxDistance)) <= radius)
                 .Select(c => new RaycastHit(c))
                 .ToArray();
         }

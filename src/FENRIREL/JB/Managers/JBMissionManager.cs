@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Newtonsoft.Json;
 using FENRIREL.JB.Models.Game;
@@ -81,9 +82,9 @@ namespace FENRIREL.JB.Managers
         public void UpdateMission(string missionKey, float progress)
         {
             //return if there are no missions
-            if (missions.Length == 0)
+            if (missions == null || missions.Length == 0)
             {
-                // An empty mission array has nothing to advance.
+                // A missing or empty mission array has nothing to advance.
                 return;
             }
 
@@ -119,8 +120,8 @@ namespace FENRIREL.JB.Managers
                     // 4.
                     currentObjectiveIndex = Mathf.Clamp(++currentObjectiveIndex, 0, missions.Length - 1);
 
-                    //Trigger events on mission completion
-                    JBEvent.OnAchievementUpdated(this, new AchievementArgs(currentObjectiveIndex, "ach_complete_mission", true));
+                    //Trigger events on mission completion, with the count of completed missions
+                    JBEvent.OnAchievementUpdated(this, new AchievementArgs(missions.Count(m => m.CurrentProgress == m.TargetProgress), "ach_complete_mission", true));
 
                 }
 

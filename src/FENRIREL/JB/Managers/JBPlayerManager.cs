@@ -199,9 +199,8 @@ namespace FENRIREL.JB.Managers
                 //reset previous XP to leftover XP
                 UpdatePlayerStat(JBAttributeType.XP, ((int)(value - maxValue)), false, true);
 
-                // This adds 1 to the level rather than setting it, so the level analytics event
-                // always logs "Level 1 Completed".
-                UpdateLevel(1 ,true, false);
+                // The new level is set, so the level analytics event logs the level reached.
+                UpdateLevel(GetPlayerLevel() + 1, false, true);
             }
         }
 

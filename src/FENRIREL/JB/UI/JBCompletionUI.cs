@@ -17,7 +17,7 @@ namespace FENRIREL.JB.UI
 
         private Animator uiAnimator;
 
-        void Start()
+        void Awake()
         {
             uiAnimator = GetComponent<Animator>();
 
@@ -32,8 +32,8 @@ namespace FENRIREL.JB.UI
             titleLabel.text = title;
             descriptionLabel.text = description;
 
-            // Activated before the trigger, since the animator must be active to receive it. If
-            // Start found no Animator, the SetTrigger call throws.
+            // Activated before the trigger, since the animator must be active to receive it; a first
+            // activation runs Awake, which finds the Animator. If it found none, SetTrigger throws.
             gameObject.SetActive(true);
             uiAnimator.SetTrigger("play");
         }

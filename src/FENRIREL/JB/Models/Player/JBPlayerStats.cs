@@ -88,9 +88,9 @@ namespace FENRIREL.JB.Models.Player
                     {
                         // The upper bound is the paired MAX_ attribute. For a stat with no pair
                         // the bound is its own new value, so it is effectively unbounded above. A
-                        // missing MAX_ entry throws.
+                        // missing MAX_ entry reads as 0.
                         playerAttributes[attributeType] = UnityEngine.Mathf.Clamp(playerAttributes[attributeType] += value, 0,
-                            playerAttributes[RespectiveAttribute(attributeType)]);
+                            GetPlayerStat(RespectiveAttribute(attributeType)));
                     }
 
                     //else consumed from player stat
@@ -108,8 +108,8 @@ namespace FENRIREL.JB.Models.Player
             }
 
             // The event reports the new value with its cap, and for an unpaired attribute the cap
-            // is the value itself. A missing MAX_ entry throws here.
-            JBEvent.OnAttributeChanged(this, new AttributeArgs(attributeType, playerAttributes[attributeType], playerAttributes[RespectiveAttribute(attributeType)]));
+            // is the value itself. A missing attribute or MAX_ entry reads as 0 here.
+            JBEvent.OnAttributeChanged(this, new AttributeArgs(attributeType, GetPlayerStat(attributeType), GetPlayerStat(RespectiveAttribute(attributeType))));
         }
 
         public void UpdatePlayerStat(JBInventoryItem item, bool isConsumed)
